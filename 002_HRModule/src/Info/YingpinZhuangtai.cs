@@ -1,0 +1,35 @@
+using DevExpress.Xpo;
+using DevExpress.Data.Filtering;
+using DevExpress.Persistent.Base;
+using DevExpress.Persistent.BaseImpl;
+using DevExpress.Persistent.Validation;
+
+namespace HR.Module.Info
+{
+    /// <summary>
+    /// Lookup list of application statuses. DefaultClassOptions places it in navigation, so users
+    /// maintain the entries themselves.
+    /// </summary>
+    [DefaultClassOptions]
+    [Custom("Caption", "应聘状态")]
+    public class YingpinZhuangtai : BaseObject
+    {
+        public YingpinZhuangtai(Session session)
+            : base(session)
+        {
+        }
+
+        [Custom("Caption", "名称")]
+        public string Name
+        {
+            get
+            {
+                return GetPropertyValue<string>("Name");
+            }
+            set
+            {
+                SetPropertyValue<string>("Name", value);
+            }
+        }
+    }
+}
