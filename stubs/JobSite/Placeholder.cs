@@ -1,0 +1,1 @@
+// Stand-in for the job site's web service: filled by its own issue.
