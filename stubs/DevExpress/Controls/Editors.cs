@@ -55,6 +55,7 @@ namespace DevExpress.XtraEditors {
     }
 
     public partial class DateEdit : DateTimePicker {
+        public DateEdit() { Format = DateTimePickerFormat.Custom; CustomFormat = "yyyy-MM-dd"; }
         public DateTime DateTime { get => Value; set => Value = value; }
     }
 }

@@ -12,6 +12,7 @@ namespace DevExpress.XtraGrid {
             ReadOnly = true;
             AllowUserToAddRows = AllowUserToDeleteRows = false;
             RowHeadersVisible = false;
+            BackgroundColor = System.Drawing.SystemColors.Window;
             Views.Add(new GridView(this));
         }
         public List<GridView> Views { get; } = new List<GridView>();
