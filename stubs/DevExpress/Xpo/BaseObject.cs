@@ -14,7 +14,7 @@ namespace DevExpress.Persistent.BaseImpl
         public BaseObject(Session session)
         {
             Session = session;
-            if (session.Materializing) return;
+            if (session == null || session.Materializing) return;
             session.Register(this);
             AfterConstruction();
         }
@@ -46,7 +46,7 @@ namespace DevExpress.Persistent.BaseImpl
         protected void OnChanged(string propertyName)
         {
             if (IsLoading) return;
-            Session.Changed(this);
+            Session?.Changed(this);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 

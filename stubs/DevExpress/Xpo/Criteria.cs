@@ -178,7 +178,7 @@ namespace DevExpress.Data.Filtering
                 {
                     var two = i + 1 < text.Length ? text.Substring(i, 2) : "";
                     var sym = new[] { "&&", "||", "==", "!=", "<>", "<=", ">=" }.Contains(two) ? two : c.ToString();
-                    if ("&&||==!=<><=>=<>=!(),+-?".IndexOf(sym, StringComparison.Ordinal) < 0) throw Err(text);
+                    if ("&&||==!=<><=>=<>=!(),+-?.".IndexOf(sym, StringComparison.Ordinal) < 0) throw Err(text);
                     i += sym.Length;
                     toks.Add(('s', sym));
                 }

@@ -47,7 +47,6 @@ namespace DevExpress.Xpo
         {
             if (link != null) version = -1;
             else if (list != null) list = sorting.Sort(list).ToList();
-            ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         List<T> Sorted(IEnumerable<object> src) => (sorting == null ? src.Cast<T>() : sorting.Sort(src.Cast<T>())).ToList();
@@ -79,7 +78,7 @@ namespace DevExpress.Xpo
         public void Add(T item)
         {
             if (link != null) link.SetValue(item, owner);
-            else if (!L.Contains(item)) { list.Add(item); if (sorting != null) { Resort(); return; } }
+            else if (!L.Contains(item)) { list.Add(item); if (sorting != null) Resort(); }
             ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
