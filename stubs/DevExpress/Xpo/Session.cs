@@ -141,7 +141,7 @@ namespace DevExpress.Xpo
             if (s == null) return t.IsValueType && t == m.PropertyType ? Activator.CreateInstance(t) : null;
             var conv = m.GetCustomAttribute<ValueConverterAttribute>(true)?.Converter ?? (typeof(Image).IsAssignableFrom(t) ? new ImageValueConverter() : null);
             if (conv != null) return conv.FromStorage(Convert.FromBase64String(s));
-            if (typeof(BaseObject).IsAssignableFrom(t)) return session.GetObjectByKey(t, new Guid(s));
+            if (typeof(BaseObject).IsAssignableFrom(t)) return session.GetObjectByKey(t, new Guid(s), true);
             if (t == typeof(string)) return s;
             if (t == typeof(byte[])) return Convert.FromBase64String(s);
             if (t.IsEnum) return Enum.Parse(t, s);
@@ -183,7 +183,7 @@ namespace DevExpress.Xpo
         internal bool IsNew(object o) => o is BaseObject b && news.Contains(b);
         internal bool IsDeleted(object o) => o is BaseObject b && deleted.Contains(b);
 
-        internal List<object> Query(Type t, CriteriaOperator criteria)
+        internal List<object> Query(Type t, CriteriaOperator criteria, bool withNew = false)
         {
             var r = new List<object>();
             foreach (var kv in Layer.Rows.ToArray())
@@ -191,17 +191,17 @@ namespace DevExpress.Xpo
                 var rt = Layer.TypeOf(kv.Value.Class);
                 if (rt != null && t.IsAssignableFrom(rt)) r.Add(Get(kv.Key, kv.Value, rt));
             }
-            r.AddRange(news.Where(t.IsInstanceOfType));
+            if (withNew) r.AddRange(news.Where(t.IsInstanceOfType));
             return r.Where(o => !IsDeleted(o) && (criteria == null || criteria.Fit(o))).ToList();
         }
 
-        internal BaseObject GetObjectByKey(Type t, object key)
+        internal BaseObject GetObjectByKey(Type t, object key, bool withDeleted = false)
         {
             var oid = key is Guid g ? g : new Guid(key.ToString());
             if (!Layer.Rows.TryGetValue(oid, out var row)) return null;
             var rt = Layer.TypeOf(row.Class);
             var o = rt != null && t.IsAssignableFrom(rt) ? Get(oid, row, rt) : null;
-            return IsDeleted(o) ? null : o;
+            return withDeleted || !IsDeleted(o) ? o : null;
         }
 
         BaseObject Get(Guid oid, Row row, Type t)

@@ -60,7 +60,7 @@ namespace DevExpress.Xpo
                     if (version != session.Version)
                     {
                         version = session.Version;
-                        list = Sorted(session.Query(typeof(T), null).Where(o => link.GetValue(o) == owner));
+                        list = Sorted(session.Query(typeof(T), null, true).Where(o => link.GetValue(o) == owner));
                     }
                 }
                 else
