@@ -145,6 +145,6 @@ namespace DevExpress.ExpressApp.SystemModule
             NavigateBackAction.Execute += (s, e) => Frame.Back();
         }
         public SimpleAction NavigateBackAction { get; }
-        protected override void OnActivated() => NavigateBackAction.Enabled = Frame.HasHistory;
+        protected override void OnActivated() => NavigateBackAction.Hidden = !Frame.HasHistory;
     }
 }

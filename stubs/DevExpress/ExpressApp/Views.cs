@@ -82,6 +82,7 @@ namespace DevExpress.ExpressApp
             CollectionSource = new CollectionSource(os, type);
             if (!ReferenceEquals(criteria, null)) CollectionSource.Criteria["Model"] = criteria;
             CollectionSource.ListChanged += (s, e) => OnListChanged();
+            CollectionSource.Reload();
         }
         public CollectionSource CollectionSource { get; }
         public override void Refresh() => CollectionSource.Reload();
