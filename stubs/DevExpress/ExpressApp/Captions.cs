@@ -12,7 +12,7 @@ namespace DevExpress.ExpressApp
 {
     internal static class Captions
     {
-        static string Custom(MemberInfo m, string name) => m.GetCustomAttributes(typeof(CustomAttribute), true).Cast<CustomAttribute>().FirstOrDefault(a => a.Name == name)?.Value;
+        internal static string Custom(MemberInfo m, string name) => m.GetCustomAttributes(typeof(CustomAttribute), true).Cast<CustomAttribute>().FirstOrDefault(a => a.Name == name)?.Value;
 
         internal static string Of(MemberInfo m) => m == null ? "" : Custom(m, "Caption")
             ?? m.GetCustomAttributes(true).OfType<System.ComponentModel.DisplayNameAttribute>().FirstOrDefault()?.DisplayName

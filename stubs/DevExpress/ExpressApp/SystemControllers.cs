@@ -103,7 +103,9 @@ namespace DevExpress.ExpressApp.SystemModule
             SaveAction = new SimpleAction(this, "Save", "Save") { Caption = "保存" };
             SaveAction.Execute += (s, e) =>
             {
-                Validator.Validate(new[] { View.CurrentObject }, ObjectSpace, DefaultContexts.Save);
+                var o = View.CurrentObject;
+                var news = Captions.Members(View.ObjectType, false).Where(m => Captions.IsList(m.PropertyType)).SelectMany(m => ((System.Collections.IList)m.GetValue(o, null)).Cast<object>()).Where(ObjectSpace.IsNewObject);
+                Validator.Validate(new[] { o }.Concat(news), ObjectSpace, DefaultContexts.Save);
                 ObjectSpace.CommitChanges();
                 View.Refresh();
             };

@@ -55,11 +55,14 @@ namespace DevExpress.ExpressApp
         public Type ObjectType { get; }
         public CriteriaDictionary Criteria { get; } = new CriteriaDictionary();
         public SortingCollection Sorting { get; set; }
-        public IList List { get; private set; } = new ArrayList();
+        IList list;
+        int version = -1;
+        public IList List { get { if (version != ObjectSpace.Session.Version) Reload(); return list; } }
         internal event EventHandler ListChanged;
 
         internal void Reload()
         {
+            version = ObjectSpace.Session.Version;
             CriteriaOperator c = null;
             foreach (var v in Criteria.Values) c = CriteriaOperator.And(c, v);
             var l = ObjectSpace.GetObjects(ObjectType, c).Cast<object>().ToList();
@@ -70,7 +73,7 @@ namespace DevExpress.ExpressApp
                     Func<object, object> key = o => { var v = ex.Evaluate(o); return v is DevExpress.Persistent.BaseImpl.BaseObject b ? b.Oid : v; };
                     l = (s.Direction == DevExpress.Xpo.DB.SortingDirection.Descending ? l.OrderByDescending(key, Comparer<object>.Default) : l.OrderBy(key, Comparer<object>.Default)).ToList();
                 }
-            List = l;
+            list = l;
             ListChanged?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -82,7 +85,6 @@ namespace DevExpress.ExpressApp
             CollectionSource = new CollectionSource(os, type);
             if (!ReferenceEquals(criteria, null)) CollectionSource.Criteria["Model"] = criteria;
             CollectionSource.ListChanged += (s, e) => OnListChanged();
-            CollectionSource.Reload();
         }
         public CollectionSource CollectionSource { get; }
         public override void Refresh() => CollectionSource.Reload();

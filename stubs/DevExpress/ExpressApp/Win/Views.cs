@@ -43,6 +43,9 @@ namespace DevExpress.ExpressApp
             grid.SelectionChanged += (s, e) => { syncing = true; CurrentObject = grid.CurrentRow?.Tag; syncing = false; };
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) OpenDetail(grid.Rows[e.RowIndex].Tag); };
             Grid.Fill(grid, ObjectType, CollectionSource.List);
+            EventHandler idle = (s, e) => CollectionSource.List.GetType();
+            System.Windows.Forms.Application.Idle += idle;
+            grid.Disposed += (s, e) => System.Windows.Forms.Application.Idle -= idle;
             return grid;
         }
 
@@ -135,7 +138,7 @@ namespace DevExpress.ExpressApp
             foreach (var e in Editors)
             {
                 var hit = rules.Where(r => r.Properties.Split(';', ',').Select(s => s.Trim()).Contains(e.PropertyName)).ToList();
-                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && !hit.Any(r => r.EditorState == EditorState.Disabled);
+                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && Captions.Custom(ObjectType, "AllowEdit") != "false" && !hit.Any(r => r.EditorState == EditorState.Disabled);
                 if (e.Control is Control c) c.Visible = ((Control)c.Tag).Visible = !hit.Any(r => r.EditorState == EditorState.Hidden);
             }
         }
