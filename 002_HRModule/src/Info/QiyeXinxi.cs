@@ -7,7 +7,7 @@ using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.ExpressApp;
 using DevExpress.Xpo.Helpers;
-using Draleren.Software.ServiceLayer;
+using Goodjob.Software.ServiceLayer;
 using DevExpress.Xpo.Metadata;
 
 namespace HR.Module.Info

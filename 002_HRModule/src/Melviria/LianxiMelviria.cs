@@ -157,7 +157,7 @@ namespace HR.Module.Melviria
         {
             string error = "";
 
-            UserServiceDal bll = MelviriaHelper.CreateUserServiceDal(os);
+            UserService bll = MelviriaHelper.CreateUserServiceDal(os);
             UserInfo user = bll.GetUserList();
             // When the site returns no user, the stored details stay as they were.
             if (user != null)

@@ -6,7 +6,6 @@ using DevExpress.Persistent.BaseImpl;
 using DevExpress.Persistent.Validation;
 using DevExpress.ExpressApp;
 
-using Goodjob.Software.ServiceLayer.MyNoticeLetterBoxService;
 
 namespace HR.Module.Melviria
 {

@@ -5,7 +5,7 @@ using DevExpress.ExpressApp;
 using DevExpress.Persistent.Validation;
 using DevExpress.Data.Filtering;
 using System.ComponentModel;
-using Draleren.Software.ServiceLayer;
+using Goodjob.Software.ServiceLayer;
 
 
 namespace HR.Module.Renshi

@@ -1,0 +1,20 @@
+using DevExpress.Persistent.Base;
+using DevExpress.Persistent.BaseImpl;
+using DevExpress.Xpo;
+
+namespace HR.Module.Info
+{
+    [DefaultClassOptions]
+    [Custom("Caption", "招聘来源")]
+    public class ZhaopinLaiyuan : BaseObject
+    {
+        public ZhaopinLaiyuan(Session session) : base(session) { }
+
+        [Custom("Caption", "名称")]
+        public string Name
+        {
+            get { return GetPropertyValue<string>("Name"); }
+            set { SetPropertyValue<string>("Name", value); }
+        }
+    }
+}

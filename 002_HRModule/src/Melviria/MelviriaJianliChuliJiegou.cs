@@ -1,0 +1,4 @@
+namespace HR.Module.Melviria
+{
+    public enum MelviriaJianliChuliJiegou { WeiChuli, YuanGong, ToJianli }
+}

@@ -1,0 +1,4 @@
+namespace HR.Module.Renshi
+{
+    public enum Gender { Male, Female }
+}
