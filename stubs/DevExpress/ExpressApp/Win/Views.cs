@@ -68,8 +68,10 @@ namespace DevExpress.ExpressApp
         internal override void OnCurrentObjectSet()
         {
             if (grid == null || syncing) return;
-            foreach (DataGridViewRow r in grid.Rows)
-                if (r.Selected != (r.Tag == CurrentObject)) r.Selected = r.Tag == CurrentObject;
+            syncing = true;
+            var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == CurrentObject);
+            try { grid.ClearSelection(); if (row != null && grid.ColumnCount > 0) { grid.CurrentCell = row.Cells[0]; row.Selected = true; } }
+            finally { syncing = false; }
         }
 
         public override IList SelectedObjects => grid != null && grid.SelectedRows.Count > 0 ? grid.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index).Select(r => r.Tag).ToList() : base.SelectedObjects;
