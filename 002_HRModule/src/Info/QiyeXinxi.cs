@@ -6,8 +6,7 @@ using DevExpress.Xpo.DB;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.ExpressApp;
-using DevExpress.Xpo.Helpers;
-using Goodjob.Software.ServiceLayer;
+using UserService = Goodjob.Software.ServiceLayer.UserService;
 using DevExpress.Xpo.Metadata;
 
 namespace HR.Module.Info

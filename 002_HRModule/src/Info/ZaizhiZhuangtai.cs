@@ -3,7 +3,6 @@ using DevExpress.ExpressApp;
 using DevExpress.Data.Filtering;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.Validation;
-using DevExpress.ExpressApp.Model;
 using DevExpress.Persistent.BaseImpl;
 
 namespace HR.Module.Info

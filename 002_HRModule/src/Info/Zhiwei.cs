@@ -7,7 +7,6 @@ using DevExpress.Persistent.Validation;
 using System.ComponentModel;
 using DevExpress.Persistent.Base.General;
 using DevExpress.ExpressApp;
-using DevExpress.ExpressApp.Localization;
 
 namespace HR.Module.Info
 {

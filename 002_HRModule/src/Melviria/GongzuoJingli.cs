@@ -2,6 +2,7 @@ using System;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.Xpo;
+using DevExpress.ExpressApp;
 using HR.Module.Renshi;
 
 namespace HR.Module.Melviria
@@ -54,6 +55,25 @@ namespace HR.Module.Melviria
         {
             get { return GetPropertyValue<string>("Miaoshu"); }
             set { SetPropertyValue<string>("Miaoshu", value); }
+        }
+
+        // One row per job the site's résumé lists, each committed as XuexiJingli's rows are.
+        public static void ImportGongzuoJingli(ObjectSpace os, Yuangong yg, int myUserID, int jianliKu)
+        {
+            var ws = MelviriaHelper.GetWorkExpInfoList(myUserID, os, jianliKu);
+            if (ws == null) return;
+            foreach (var w in ws)
+            {
+                GongzuoJingli obj = os.CreateObject<GongzuoJingli>();
+                obj.Yuangong = yg;
+                obj.KaishiRiqi = Convert.ToDateTime(w.BeginDate);
+                obj.JieshuRiqi = w.EndDateName == "至今" ? DateTime.Now : Convert.ToDateTime(w.EndDate);
+                obj.Danwei = w.CompanyName;
+                obj.Zhiwei = w.PosName;
+                obj.Miaoshu = w.WorkMemo;
+                obj.Save();
+                os.CommitChanges();
+            }
         }
     }
 }

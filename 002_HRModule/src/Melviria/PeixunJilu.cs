@@ -2,6 +2,8 @@ using System;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.Xpo;
+using DevExpress.ExpressApp;
+using DevExpress.Data.Filtering;
 using HR.Module.Info;
 using HR.Module.Renshi;
 
@@ -76,6 +78,36 @@ namespace HR.Module.Melviria
         {
             get { return GetPropertyValue<string>("Miaoshu"); }
             set { SetPropertyValue<string>("Miaoshu", value); }
+        }
+
+        // One row per training the site's résumé lists; an unknown organiser joins the PeixunZuzhi list.
+        public static void ImportPeixunJilu(ObjectSpace os, Yuangong yg, int myUserID, int jianliKu)
+        {
+            var ts = MelviriaHelper.GetTrainingInfoList(myUserID, os, jianliKu);
+            if (ts == null) return;
+            foreach (var t in ts)
+            {
+                PeixunJilu obj = os.CreateObject<PeixunJilu>();
+                obj.Yuangong = yg;
+                obj.KaishiRiqi = Convert.ToDateTime(t.BeginDate);
+                obj.JieshuRiqi = t.EndDateName == "至今" ? DateTime.Now : Convert.ToDateTime(t.EndDate);
+                obj.Kecheng = t.CourseName;
+                if (!string.IsNullOrEmpty(t.OrganName))
+                {
+                    PeixunZuzhi zz = os.FindObject<PeixunZuzhi>(CriteriaOperator.Parse("Name = ?", t.OrganName));
+                    if (zz == null)
+                    {
+                        zz = os.CreateObject<PeixunZuzhi>();
+                        zz.Name = t.OrganName;
+                        zz.Save();
+                    }
+                    obj.PeixunZuzhi = zz;
+                }
+                obj.Zhengshu = t.Certificate;
+                obj.Miaoshu = t.TrainingMemo;
+                obj.Save();
+                os.CommitChanges();
+            }
         }
     }
 }
