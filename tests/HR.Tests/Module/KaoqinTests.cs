@@ -1,0 +1,129 @@
+using System;
+using DevExpress.ExpressApp;
+using HR.Module;
+using HR.Module.Kaoqin;
+using HR.Module.Renshi;
+using HR.Module.Reports;
+using Xunit;
+
+namespace HR.Tests.Module
+{
+    public class KaoqinTests : ModuleTest
+    {
+        [Fact]
+        public void Overtime_type_fills_the_ratio_and_clearing_overtime_clears_both()
+        {
+            var os = Start();
+            var t = os.CreateObject<JiabanLeixing>();
+            t.Gongshibi = 1.5m;
+
+            var b = os.CreateObject<Banduan>();
+            b.IsJiabanBanduan = true;
+            b.JiabanLeixing = t;
+            Assert.Equal(1.5m, b.JiabanGongshibi);
+            b.IsJiabanBanduan = false;
+            Assert.Null(b.JiabanLeixing);
+            Assert.Equal(0m, b.JiabanGongshibi);
+
+            var p = os.CreateObject<PaibanBanduan>();
+            p.IsJiaban = true;
+            p.JiabanLeixing = t;
+            Assert.Equal(1.5m, p.JiabanGongshibi);
+            p.IsJiaban = false;
+            Assert.Null(p.JiabanLeixing);
+            Assert.Equal(0m, p.JiabanGongshibi);
+
+            var d = os.CreateObject<DiaobanTiaoxiuBanduan>();
+            d.IsJiaban = true;
+            d.JiabanLeixing = t;
+            Assert.Equal(1.5m, d.JiabanGongshibi);
+            d.IsJiaban = false;
+            Assert.Null(d.JiabanLeixing);
+            Assert.Equal(0m, d.JiabanGongshibi);
+        }
+
+        [Fact]
+        public void A_ratio_edited_after_the_type_survives_reloading()
+        {
+            var os = Start();
+            var b = os.CreateObject<Banduan>();
+            b.IsJiabanBanduan = true;
+            b.JiabanLeixing = os.CreateObject<JiabanLeixing>();
+            b.JiabanLeixing.Gongshibi = 1.5m;
+            b.JiabanGongshibi = 2m;
+            os.CommitChanges();
+            var r = Space().GetObjectByKey<Banduan>(b.Oid);
+            Assert.Equal(2m, r.JiabanGongshibi);
+            Assert.NotNull(r.JiabanLeixing);
+            Assert.True(r.IsJiabanBanduan);
+        }
+
+        [Fact]
+        public void DiaobanTiaoxiu_report_filters_by_either_date_and_employee()
+        {
+            var os = Start();
+            var a = os.CreateObject<Yuangong>();
+            var b = os.CreateObject<Yuangong>();
+            Item(os, a, new DateTime(2026, 3, 31, 18, 0, 0), new DateTime(2026, 5, 1));
+            Item(os, b, new DateTime(2026, 2, 1), new DateTime(2026, 3, 1));
+            Item(os, a, new DateTime(2026, 4, 1), new DateTime(2026, 4, 2));
+            os.CommitChanges();
+
+            var rp = new DiaobanTiaoxiu_RP(os.Session) { BeginDate = new DateTime(2026, 3, 1), EndDate = new DateTime(2026, 3, 31) };
+            Assert.Equal(2, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
+            rp.Yuangong = a;
+            Assert.Equal(1, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
+            rp.Yuangong = null;
+            rp.EndDate = new DateTime(2026, 2, 1);
+            Assert.Equal(3, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
+        }
+
+        static void Item(ObjectSpace os, Yuangong y, DateTime yuan, DateTime xin)
+        {
+            var d = os.CreateObject<DiaobanTiaoxiu>();
+            d.Yuangong = y;
+            var i = os.CreateObject<DiaobanTiaoxiuItem>();
+            i.YuanRiqi = yuan;
+            i.XinRiqi = xin;
+            d.ItemMX.Add(i);
+        }
+
+        [Fact]
+        public void Jiaban_report_takes_overtime_items_of_the_range_and_employee()
+        {
+            var os = Start();
+            var a = os.CreateObject<Yuangong>();
+            var b = os.CreateObject<Yuangong>();
+            Result(os, a, new DateTime(2026, 3, 31), true);
+            Result(os, b, new DateTime(2026, 3, 5), true);
+            Result(os, a, new DateTime(2026, 3, 6), false);
+            Result(os, a, new DateTime(2026, 4, 1), true);
+            os.CommitChanges();
+
+            var rp = new YuangongJiaban_RP(os.Session) { BeginDate = new DateTime(2026, 3, 1), EndDate = new DateTime(2026, 3, 31) };
+            Assert.Equal(2, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
+            rp.Yuangong = a;
+            Assert.Equal(1, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
+            rp.Yuangong = null;
+            rp.EndDate = new DateTime(2026, 2, 1);
+            Assert.Equal(3, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
+        }
+
+        static void Result(ObjectSpace os, Yuangong y, DateTime day, bool jiaban)
+        {
+            var r = os.CreateObject<KaoqinJieguo>();
+            r.Yuangong = y;
+            r.GongzuoRi = day;
+            var i = os.CreateObject<KaoqinJieguoItem>();
+            i.IsJiaban = jiaban;
+            r.KaoqinJieguoItemMx.Add(i);
+        }
+
+        [Fact]
+        public void SubDecimal_cuts_instead_of_rounding()
+        {
+            Assert.Equal(1.7m, Utils.SubDecimal(1.79m, 1));
+            Assert.Equal(-0.5m, Utils.SubDecimal(-0.59m, 1));
+        }
+    }
+}
