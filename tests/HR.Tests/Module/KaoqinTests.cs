@@ -72,7 +72,7 @@ namespace HR.Tests.Module
             var rp = new DiaobanTiaoxiu_RP(os.Session) { BeginDate = new DateTime(2026, 3, 1), EndDate = new DateTime(2026, 3, 31) };
             Assert.Equal(2, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
             rp.Yuangong = a;
-            Assert.Equal(1, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
+            Assert.Single(os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()));
             rp.Yuangong = null;
             rp.EndDate = new DateTime(2026, 2, 1);
             Assert.Equal(3, os.GetObjects<DiaobanTiaoxiuItem>(rp.GetCriteria()).Count);
@@ -103,7 +103,7 @@ namespace HR.Tests.Module
             var rp = new YuangongJiaban_RP(os.Session) { BeginDate = new DateTime(2026, 3, 1), EndDate = new DateTime(2026, 3, 31) };
             Assert.Equal(2, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
             rp.Yuangong = a;
-            Assert.Equal(1, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
+            Assert.Single(os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()));
             rp.Yuangong = null;
             rp.EndDate = new DateTime(2026, 2, 1);
             Assert.Equal(3, os.GetObjects<KaoqinJieguoItem>(rp.GetCriteria()).Count);
