@@ -35,7 +35,7 @@ namespace DevExpress.ExpressApp
             {
                 foreach (var n in a.GetManifestResourceNames().Where(n => n.EndsWith(".xafml")))
                     using (var s = a.GetManifestResourceStream(n)) Model.AddRange(XDocument.Load(s).Root.Elements());
-                ControllerTypes.AddRange(a.GetTypes().Where(t => typeof(Controller).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null));
+                ControllerTypes.AddRange(a.GetTypes().Where(t => typeof(Controller).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(Controller).Assembly | t.Namespace == typeof(SystemModule.SystemModule).Namespace && t.GetConstructor(Type.EmptyTypes) != null));
             }
             layer = DataLayer.Open(ConnectionString);
             foreach (var t in Assemblies.SelectMany(a => a.GetTypes()).Where(t => t.IsSubclassOf(typeof(Updating.ModuleUpdater)) && !t.IsAbstract))
