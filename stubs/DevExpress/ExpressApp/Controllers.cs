@@ -30,7 +30,8 @@ namespace DevExpress.ExpressApp
         {
             if (!HasHistory) return;
             var v = History.Pop();
-            if (v.ObjectSpace != view?.ObjectSpace) { v.ObjectSpace.Refresh(); v.Refresh(); }
+            if (v.ObjectSpace != view?.ObjectSpace) v.ObjectSpace.Refresh();
+            v.Refresh();
             SetView(v);
         }
         public T GetController<T>() where T : Controller => Controllers.OfType<T>().FirstOrDefault();

@@ -60,7 +60,7 @@ namespace DevExpress.ExpressApp.SystemModule
                 items.Add(new ChoiceActionItem(id, (string)x.Attribute("Caption"), x.Name == "Report" ? x : (object)(string)x.Attribute("View")) { Group = (string)x.Attribute("Group") ?? "Default" });
             }
             ShowNavigationItemAction.Items.Clear();
-            foreach (var g in items.GroupBy(i => i.Group))
+            foreach (var g in items.GroupBy(i => i.Group).OrderBy(g => g.Key == "Default"))
             {
                 var gi = new ChoiceActionItem(g.Key, g.Key, null);
                 gi.Items.AddRange(g);

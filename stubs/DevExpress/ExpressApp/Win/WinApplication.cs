@@ -33,6 +33,7 @@ namespace DevExpress.ExpressApp
 
         public void Start()
         {
+            Application.ThreadException += (s, e) => HandleException(e.Exception);
             try { Application.Run(ShowMainWindow().Template); }
             catch (Exception e) { HandleException(e); }
         }
@@ -113,7 +114,7 @@ namespace DevExpress.ExpressApp.Win.Templates
                     var n = nav.Nodes.Add(g.Caption);
                     foreach (var i in g.Items) n.Nodes.Add(new TreeNode(i.Caption) { Tag = i });
                 }
-                nav.ExpandAll();
+                foreach (TreeNode n in nav.Nodes) if (n.Text != "Default") n.Expand();
                 nav.NodeMouseClick += (s, e) => { if (e.Node.Tag is ChoiceActionItem i) Run(() => a.DoExecute(i)); };
             }
             w.ViewChanged += (s, e) => ShowView();
