@@ -75,7 +75,7 @@ namespace DevExpress.ExpressApp.Editors
             if (v == null && Member.PropertyType.IsValueType && Nullable.GetUnderlyingType(Member.PropertyType) == null) v = Activator.CreateInstance(Member.PropertyType);
             if (Equals(v, PropertyValue)) return;
             try { Member.SetValue(CurrentObject, v, null); }
-            catch (TargetInvocationException ex) { View.Application.HandleException(ex.InnerException); }
+            catch (TargetInvocationException ex) { View.Application.HandleException(ex.InnerException); ReadValue(); return; }
             View.OnValueWritten(this);
         }
     }
