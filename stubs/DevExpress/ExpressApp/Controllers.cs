@@ -40,19 +40,14 @@ namespace DevExpress.ExpressApp
         {
             foreach (var c in Controllers.OfType<ViewController>()) c.SetView(null);
             view = value;
-            if (view != null) view.Frame = this;
             if (view != null)
             {
+                view.Frame = this;
                 foreach (var c in Controllers.OfType<ViewController>()) c.SetView(view);
-                OnViewSet();
+                view.CreateControls();
+                foreach (var c in Controllers.OfType<ViewController>().Where(c => c.Active)) c.OnViewControlsCreated();
             }
             ViewChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        internal virtual void OnViewSet()
-        {
-            view.CreateControls();
-            foreach (var c in Controllers.OfType<ViewController>().Where(c => c.Active)) c.OnViewControlsCreated();
         }
     }
 
@@ -64,8 +59,7 @@ namespace DevExpress.ExpressApp
         }
         public bool IsMain => Type == WindowType.Main;
         public System.Windows.Forms.Form Template { get; internal set; }
-        partial void ShowStatusCore(List<string> messages);
-        internal void ShowStatus(List<string> messages) => ShowStatusCore(messages);
+        internal void ShowStatus(List<string> messages) => (Template as Win.Templates.XtraFormTemplateBase)?.ShowStatus(messages);
     }
 
     public class Controller : Component

@@ -19,11 +19,10 @@ namespace DevExpress.ExpressApp
         public Type ObjectType { get; }
         public ObjectSpace ObjectSpace { get; }
         public object Control { get; protected set; }
-        public event EventHandler CurrentObjectChanged;
-        public virtual object CurrentObject
+        public object CurrentObject
         {
             get => current;
-            set { if (current != value) { current = value; OnCurrentObjectSet(); CurrentObjectChanged?.Invoke(this, EventArgs.Empty); } }
+            set { if (current != value) { current = value; OnCurrentObjectSet(); } }
         }
         public virtual IList SelectedObjects => current == null ? new ArrayList() : new ArrayList { current };
         public abstract void Refresh();

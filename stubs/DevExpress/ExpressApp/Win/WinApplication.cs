@@ -72,11 +72,6 @@ namespace DevExpress.ExpressApp
             w.SetView(lv);
         }
     }
-
-    public partial class Window
-    {
-        partial void ShowStatusCore(List<string> messages) => (Template as XtraFormTemplateBase)?.ShowStatus(messages);
-    }
 }
 
 namespace DevExpress.ExpressApp.Win
