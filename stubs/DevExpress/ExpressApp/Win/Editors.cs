@@ -121,7 +121,7 @@ namespace DevExpress.ExpressApp.Editors
             var cur = c.SelectedItem as Choice;
             var ds = ((DataSourcePropertyAttribute)Attribute.GetCustomAttribute(Member, typeof(DataSourcePropertyAttribute)))?.DataSourceProperty;
             var crit = ((DataSourceCriteriaAttribute)Attribute.GetCustomAttribute(Member, typeof(DataSourceCriteriaAttribute)))?.DataSourceCriteria;
-            IEnumerable items = ds != null ? (IEnumerable)CurrentObject.GetType().GetProperty(ds).GetValue(CurrentObject, null) : View.ObjectSpace.GetObjects(T, CriteriaOperator.Parse(crit));
+            var items = (ds != null ? (IEnumerable)CurrentObject.GetType().GetProperty(ds).GetValue(CurrentObject, null) : View.ObjectSpace.GetObjects(T, CriteriaOperator.Parse(crit))) ?? new object[0];
             c.Items.Clear();
             c.Items.Add(new Choice(null));
             foreach (var o in items) c.Items.Add(new Choice(o));
