@@ -48,14 +48,14 @@ namespace DevExpress.ExpressApp
 
         public ObjectSpace CreateObjectSpace() => new ObjectSpace(layer ?? (layer = DataLayer.Open(ConnectionString)));
 
-        public ListView CreateListView(ObjectSpace objectSpace, Type objectType) => new ListView(this, objectType.Name + "_ListView", objectType, objectSpace, null);
+        public ListView CreateListView(ObjectSpace objectSpace, Type objectType) => CreateListView(objectSpace, objectType.Name + "_ListView", objectType);
+        public ListView CreateListView(ObjectSpace objectSpace, string listViewId) => CreateListView(objectSpace, listViewId, null);
 
-        public ListView CreateListView(ObjectSpace objectSpace, string listViewId)
+        ListView CreateListView(ObjectSpace os, string id, Type t)
         {
-            var x = Model.FirstOrDefault(e => e.Name == "ListView" && (string)e.Attribute("Id") == listViewId);
-            var t = x != null ? FindType((string)x.Attribute("Class")) : Assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(c => c.Name + "_ListView" == listViewId);
-            if (t == null) throw new ArgumentException(listViewId);
-            return new ListView(this, listViewId, t, objectSpace, Data.Filtering.CriteriaOperator.Parse((string)x?.Attribute("Criteria"))) { Caption = (string)x?.Attribute("Caption") ?? Captions.Of(t) };
+            var x = Model.FirstOrDefault(e => e.Name == "ListView" && (string)e.Attribute("Id") == id);
+            t = t ?? (x != null ? FindType((string)x.Attribute("Class")) : Assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(c => c.Name + "_ListView" == id)) ?? throw new ArgumentException(id);
+            return new ListView(this, id, t, os, Data.Filtering.CriteriaOperator.Parse((string)x?.Attribute("Criteria"))) { Caption = (string)x?.Attribute("Caption") ?? Captions.Of(t) };
         }
 
         public DetailView CreateDetailView(ObjectSpace objectSpace, object obj) => new DetailView(this, obj.GetType().Name + "_DetailView", obj.GetType(), objectSpace, obj);
