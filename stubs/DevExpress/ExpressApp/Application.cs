@@ -78,10 +78,8 @@ namespace DevExpress.ExpressApp.Updating
 {
     public class ModuleUpdater
     {
-        public ModuleUpdater(ObjectSpace objectSpace, Version currentDBVersion) { ObjectSpace = objectSpace; CurrentDBVersion = currentDBVersion; }
+        public ModuleUpdater(ObjectSpace objectSpace, Version currentDBVersion) { ObjectSpace = objectSpace; }
         public ObjectSpace ObjectSpace { get; }
-        public Version CurrentDBVersion { get; }
-        public virtual void UpdateDatabaseBeforeUpdateSchema() { }
         public virtual void UpdateDatabaseAfterUpdateSchema() { }
     }
 }

@@ -57,7 +57,6 @@ namespace DevExpress.ExpressApp
         {
             foreach (var c in Controllers.OfType<WindowController>()) c.Activate();
         }
-        public bool IsMain => Type == WindowType.Main;
         public System.Windows.Forms.Form Template { get; internal set; }
         internal void ShowStatus(List<string> messages) => (Template as Win.Templates.XtraFormTemplateBase)?.ShowStatus(messages);
     }
@@ -168,8 +167,8 @@ namespace DevExpress.ExpressApp.Actions
     {
         public ChoiceActionItem(string id, string caption, object data) { Id = id; Caption = caption; Data = data; }
         public string Id { get; }
-        public string Caption { get; set; }
-        public object Data { get; set; }
+        public string Caption { get; }
+        public object Data { get; }
         internal string Group;
         public List<ChoiceActionItem> Items { get; } = new List<ChoiceActionItem>();
     }
