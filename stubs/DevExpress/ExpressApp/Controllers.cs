@@ -30,7 +30,8 @@ namespace DevExpress.ExpressApp
         {
             if (!HasHistory) return;
             var v = History.Pop();
-            if (v.ObjectSpace != view?.ObjectSpace) { v.ObjectSpace.Refresh(); v.Refresh(); }
+            if (v.ObjectSpace != view?.ObjectSpace) v.ObjectSpace.Refresh();
+            v.Refresh();
             SetView(v);
         }
         public T GetController<T>() where T : Controller => Controllers.OfType<T>().FirstOrDefault();
@@ -39,19 +40,14 @@ namespace DevExpress.ExpressApp
         {
             foreach (var c in Controllers.OfType<ViewController>()) c.SetView(null);
             view = value;
-            if (view != null) view.Frame = this;
             if (view != null)
             {
+                view.Frame = this;
                 foreach (var c in Controllers.OfType<ViewController>()) c.SetView(view);
-                OnViewSet();
+                view.CreateControls();
+                foreach (var c in Controllers.OfType<ViewController>().Where(c => c.Active)) c.OnViewControlsCreated();
             }
             ViewChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        internal virtual void OnViewSet()
-        {
-            view.CreateControls();
-            foreach (var c in Controllers.OfType<ViewController>().Where(c => c.Active)) c.OnViewControlsCreated();
         }
     }
 
@@ -61,10 +57,8 @@ namespace DevExpress.ExpressApp
         {
             foreach (var c in Controllers.OfType<WindowController>()) c.Activate();
         }
-        public bool IsMain => Type == WindowType.Main;
         public System.Windows.Forms.Form Template { get; internal set; }
-        partial void ShowStatusCore(List<string> messages);
-        internal void ShowStatus(List<string> messages) => ShowStatusCore(messages);
+        internal void ShowStatus(List<string> messages) => (Template as Win.Templates.XtraFormTemplateBase)?.ShowStatus(messages);
     }
 
     public class Controller : Component
@@ -173,8 +167,8 @@ namespace DevExpress.ExpressApp.Actions
     {
         public ChoiceActionItem(string id, string caption, object data) { Id = id; Caption = caption; Data = data; }
         public string Id { get; }
-        public string Caption { get; set; }
-        public object Data { get; set; }
+        public string Caption { get; }
+        public object Data { get; }
         internal string Group;
         public List<ChoiceActionItem> Items { get; } = new List<ChoiceActionItem>();
     }
