@@ -14,6 +14,7 @@ using System.Configuration;
 using DevExpress.XtraEditors;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
+using HR.Module;
 
 
 namespace HR.Qianka
