@@ -4,21 +4,17 @@ using HR.Module;
 
 
 using DevExpress.ExpressApp;
-using DevExpress.ExpressApp.Win.Utils;
-using DevExpress.ExpressApp.Xpo;
 using DevExpress.ExpressApp.SystemModule;
 
 
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo;
-using DevExpress.Data;
 using DevExpress.Data.Filtering;
 
 
 using System.Collections.Generic;
 
 
-using HR.Module.BaseSet;
 using HR.Module.Renshi;
 using HR.Module.Info;
 using HR.Module.Kaoqin;

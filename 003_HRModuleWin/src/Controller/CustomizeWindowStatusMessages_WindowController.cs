@@ -1,21 +1,17 @@
 using System;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
-using DevExpress.ExpressApp.Core;
-using DevExpress.ExpressApp.Model;
 using DevExpress.ExpressApp.Utils;
 using DevExpress.ExpressApp.SystemModule;
 using DevExpress.ExpressApp.Win.Templates;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars;
 using System.Collections;
 using DevExpress.XtraEditors;
-using Draleren.Software.ServiceLayer.SoftService;
+using Goodjob.Software.ServiceLayer.SoftService;
 using System.Drawing;
-using Draleren.Software.ServiceLayer;
+using Goodjob.Software.ServiceLayer;
 using System.Diagnostics;
-using Ralvator.Locker;
 using System.Collections.Generic;
 using HR.Module;
 

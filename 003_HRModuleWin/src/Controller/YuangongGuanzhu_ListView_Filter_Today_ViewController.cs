@@ -5,14 +5,11 @@ using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
-using DevExpress.ExpressApp.Templates;
 using DevExpress.ExpressApp.Utils;
 
 using DevExpress.ExpressApp.Win;
 
 using DevExpress.ExpressApp.SystemModule;
-using DevExpress.ExpressApp.Win.SystemModule;
-using HR.Module.BusinessObjects;
 
 
 
