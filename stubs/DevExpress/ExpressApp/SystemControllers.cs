@@ -103,7 +103,9 @@ namespace DevExpress.ExpressApp.SystemModule
             SaveAction = new SimpleAction(this, "Save", "Save") { Caption = "保存" };
             SaveAction.Execute += (s, e) =>
             {
-                Validator.Validate(new[] { View.CurrentObject }, ObjectSpace, DefaultContexts.Save);
+                var o = View.CurrentObject;
+                var news = Captions.Members(View.ObjectType, false).Where(m => Captions.IsList(m.PropertyType)).SelectMany(m => ((System.Collections.IList)m.GetValue(o, null)).Cast<object>()).Where(ObjectSpace.IsNewObject);
+                Validator.Validate(new[] { o }.Concat(news), ObjectSpace, DefaultContexts.Save);
                 ObjectSpace.CommitChanges();
                 View.Refresh();
             };
@@ -145,6 +147,6 @@ namespace DevExpress.ExpressApp.SystemModule
             NavigateBackAction.Execute += (s, e) => Frame.Back();
         }
         public SimpleAction NavigateBackAction { get; }
-        protected override void OnActivated() => NavigateBackAction.Enabled = Frame.HasHistory;
+        protected override void OnActivated() => NavigateBackAction.Hidden = !Frame.HasHistory;
     }
 }

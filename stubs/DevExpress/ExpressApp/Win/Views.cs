@@ -43,6 +43,9 @@ namespace DevExpress.ExpressApp
             grid.SelectionChanged += (s, e) => { syncing = true; CurrentObject = grid.CurrentRow?.Tag; syncing = false; };
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) OpenDetail(grid.Rows[e.RowIndex].Tag); };
             Grid.Fill(grid, ObjectType, CollectionSource.List);
+            EventHandler idle = (s, e) => CollectionSource.List.GetType();
+            System.Windows.Forms.Application.Idle += idle;
+            grid.Disposed += (s, e) => System.Windows.Forms.Application.Idle -= idle;
             return grid;
         }
 
@@ -65,8 +68,10 @@ namespace DevExpress.ExpressApp
         internal override void OnCurrentObjectSet()
         {
             if (grid == null || syncing) return;
-            foreach (DataGridViewRow r in grid.Rows)
-                if (r.Selected != (r.Tag == CurrentObject)) r.Selected = r.Tag == CurrentObject;
+            syncing = true;
+            var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == CurrentObject);
+            try { grid.ClearSelection(); if (row != null && grid.ColumnCount > 0) { grid.CurrentCell = row.Cells[0]; row.Selected = true; } }
+            finally { syncing = false; }
         }
 
         public override IList SelectedObjects => grid != null && grid.SelectedRows.Count > 0 ? grid.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index).Select(r => r.Tag).ToList() : base.SelectedObjects;
@@ -135,7 +140,7 @@ namespace DevExpress.ExpressApp
             foreach (var e in Editors)
             {
                 var hit = rules.Where(r => r.Properties.Split(';', ',').Select(s => s.Trim()).Contains(e.PropertyName)).ToList();
-                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && !hit.Any(r => r.EditorState == EditorState.Disabled);
+                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && Captions.Custom(ObjectType, "AllowEdit") != "false" && !hit.Any(r => r.EditorState == EditorState.Disabled);
                 if (e.Control is Control c) c.Visible = ((Control)c.Tag).Visible = !hit.Any(r => r.EditorState == EditorState.Hidden);
             }
         }
