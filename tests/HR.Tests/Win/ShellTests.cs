@@ -1,0 +1,26 @@
+using System.Linq;
+using DevExpress.ExpressApp.Win.Templates;
+using DevExpress.XtraBars;
+using Xunit;
+
+namespace HR.Tests.Win
+{
+    public class ShellTests
+    {
+        const string News = "<Article Title='春季招聘会' UrlPath='news/1.html' /><Article Title='最低工资调整' UrlPath='news/2.html' />";
+
+        [Fact]
+        public void StatusBarWelcomesAndShowsTheSiteNewsAsALinkThatOpensItsPage()
+        {
+            using (var w = new WinApp(WinApp.Member + "</Member>" + News + "</JobSite>"))
+            {
+                var bar = ((XtraFormTemplateBase)w.Main.Template).BarManager.Bars.Single(b => b.BarName == "StatusBar");
+                Assert.Contains("欢迎使用嘉禾人力资源管理系统!", bar.ItemLinks.Select(l => l.Item.Caption));
+                BarItem news = null;
+                WinApp.Pump(() => (news = bar.ItemLinks.Select(l => l.Item).FirstOrDefault(i => i.Name == "News")) != null, 11000);
+                Assert.NotNull(news);
+                Assert.Equal(news.Caption == "春季招聘会" ? "http://127.0.0.1:8080/news/1.html" : "http://127.0.0.1:8080/news/2.html", news.Tag);
+            }
+        }
+    }
+}

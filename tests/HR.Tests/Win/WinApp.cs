@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.SystemModule;
+using DevExpress.ExpressApp.Win;
+using HR.Module;
+using HR.Module.Melviria;
+using HR.Module.Win;
+using Xunit;
+
+namespace HR.Tests.Win
+{
+    // The application as the program builds it (HRModule + HRModuleWin) on a fresh in-memory store, its main
+    // window shown; dialogs are answered in order and message boxes read and closed from a timer; the job
+    // site reads this test's own data file; pages "open" through executables named as their addresses.
+    sealed class WinApp : IDisposable
+    {
+        public const string Member = "<JobSite AccountID='T' Pin='1'><Member MemID='7' Login='hr' Password='pw' Key='K1' Expires='2099-01-01'>";
+        public readonly WinApplication App = new WinApplication { ApplicationName = "嘉禾人力资源管理系统" };
+        public readonly Window Main;
+        public readonly List<string> Messages = new List<string>();
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "hrwin" + Guid.NewGuid().ToString("N"));
+        readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
+        readonly Timer timer = new Timer { Interval = 30 };
+        readonly string cwd = Environment.CurrentDirectory;
+
+        public WinApp(string site = null)
+        {
+            Directory.CreateDirectory(Dir);
+            Environment.CurrentDirectory = Dir;
+            File.WriteAllText(Path.Combine(Dir, "site.xml"), site ?? Member + "</Member></JobSite>");
+            Environment.SetEnvironmentVariable("JobSiteDataFile", Path.Combine(Dir, "site.xml"));
+            Environment.SetEnvironmentVariable("JobSiteAccountID", "T");
+            Environment.SetEnvironmentVariable("JobSitePin", "1");
+            Environment.SetEnvironmentVariable("JobSiteBaseUrl", "http://127.0.0.1:8080/");
+            App.Modules.Add(new HRModule());
+            App.Modules.Add(new HRModuleWin());
+            App.Setup();
+            Main = App.ShowMainWindow();
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        public ObjectSpace Os() => App.CreateObjectSpace();
+
+        public void Account(string login = "hr", string password = "pw", string key = "K1")
+        {
+            var os = Os();
+            var z = os.FindObject<MelviriaZhanghao>(null) ?? os.CreateObject<MelviriaZhanghao>();
+            z.Login = login; z.Password = password; z.EncryptedKey = key;
+            z.Save();
+            os.CommitChanges();
+        }
+
+        public DevExpress.ExpressApp.View Open(string item)
+        {
+            var a = Main.GetController<ShowNavigationItemController>().ShowNavigationItemAction;
+            a.DoExecute(a.Items.SelectMany(g => g.Items).First(i => i.Id == item));
+            return Main.View;
+        }
+
+        public T Controller<T>() where T : Controller => Main.GetController<T>();
+
+        public SimpleAction Action(string id) => Main.Controllers.SelectMany(c => c.Actions).OfType<SimpleAction>().Single(a => a.Id == id);
+
+        public void Run(string id, object current = null)
+        {
+            if (current != null) Main.View.CurrentObject = current;
+            var a = Action(id);
+            Assert.True(a.Active, id);
+            a.DoExecute();
+            Pump(() => answers.Count == 0, 2000);
+        }
+
+        // Queues the answer to the next open form of type T.
+        public void Answer<T>(Action<T> answer) where T : Form
+            => answers.Enqueue(f => { if (!(f is T t) || !f.Visible) return false; answer(t); return true; });
+
+        void Tick(object sender, EventArgs e)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    f.Close();
+                }
+                else if (answers.Count > 0 && answers.Peek()(f)) answers.Dequeue();
+            }
+        }
+
+        public static void Pump(Func<bool> until, int ms)
+        {
+            var w = Stopwatch.StartNew();
+            while (!until() && w.ElapsedMilliseconds < ms) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        // Lets the page at url "open": an executable of that name (as the desktop would look it up) records the call.
+        public void Page(string url)
+        {
+            var f = Path.Combine(Dir, url.Replace("://", ":/"));
+            Directory.CreateDirectory(Path.GetDirectoryName(f));
+            File.WriteAllText(f, "#!/bin/sh\necho \"$0\" >> '" + Dir + "/opened'\n");
+            Process.Start(new ProcessStartInfo("chmod", "+x \"" + f + "\"") { UseShellExecute = false }).WaitForExit();
+        }
+
+        public string[] Opened(int count = 1)
+        {
+            var f = Path.Combine(Dir, "opened");
+            Pump(() => File.Exists(f) && File.ReadAllLines(f).Length >= count, 5000);
+            return File.Exists(f) ? File.ReadAllLines(f).Select(l => l.Substring(Dir.Length + 1)).ToArray() : new string[0];
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+            Environment.CurrentDirectory = cwd;
+            Directory.Delete(Dir, true);
+        }
+    }
+}
