@@ -413,7 +413,7 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
                         {
                             // With leave covering the end, early leave runs from clock-out to the
                             // start of leave. Leave from 16:00 and a clock-out at 15:30 give 30.
-                            TimeSpan t = GetPaichuXiuxiShijian(qijianXiuxiKaishi, qijianXiuxiJieshu, qingjiaKaishiDateTime, qiantuiDateTime);
+                            TimeSpan t = GetPaichuXiuxiShijian(qijianXiuxiKaishi, qijianXiuxiJieshu, qiantuiDateTime, qingjiaKaishiDateTime);
                             kaoqinJieguoItem.ZaotuiFenzhong = t.TotalMinutes > 0 ? (decimal)t.TotalMinutes : 0;
                             kaoqinJieguoItem.IsXiabanQingjia = true;
                         }

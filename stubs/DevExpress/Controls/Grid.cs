@@ -35,8 +35,10 @@ namespace DevExpress.XtraGrid.Views.Grid {
 namespace DevExpress.XtraTreeList {
     using DevExpress.XtraTreeList.Nodes;
     public partial class TreeList : TreeView {
-        public TreeList() { HideSelection = false; }
-        public List<TreeListNode> Selection => SelectedNode == null ? new List<TreeListNode>() : new List<TreeListNode> { (TreeListNode)SelectedNode };
+        TreeNode selected;
+        public TreeList() { HideSelection = false; AfterSelect += (s, e) => selected = e.Node; }
+        // Kept apart from SelectedNode, which Mono clears when a closed dialog's handle goes.
+        public List<TreeListNode> Selection => (SelectedNode ?? selected) is TreeListNode n ? new List<TreeListNode> { n } : new List<TreeListNode>();
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) {
             var n = new TreeListNode { Tag = nodeData, Text = nodeData + "" };
             (parentNode == null ? Nodes : parentNode.Nodes).Add(n);
