@@ -12,7 +12,7 @@ namespace HR.Tests.Win
         [Fact]
         public void StatusBarWelcomesAndShowsTheSiteNewsAsALinkThatOpensItsPage()
         {
-            using (var w = new WinApp(WinApp.Member + "</Member>" + News + "</JobSite>"))
+            using (var w = new WinApp(WinApp.Site(rest: News)))
             {
                 var bar = ((XtraFormTemplateBase)w.Main.Template).BarManager.Bars.Single(b => b.BarName == "StatusBar");
                 Assert.Contains("欢迎使用嘉禾人力资源管理系统!", bar.ItemLinks.Select(l => l.Item.Caption));

@@ -21,7 +21,12 @@ namespace HR.Tests.Win
     // site reads this test's own data file; pages "open" through executables named as their addresses.
     sealed class WinApp : IDisposable
     {
-        public const string Member = "<JobSite AccountID='T' Pin='1'><Member MemID='7' Login='hr' Password='pw' Key='K1' Expires='2099-01-01'>";
+        // A site file: member "hr" (MemID 7, key K1) holding entries, then résumés and articles.
+        public static string Site(string entries = "", string rest = "", string attrs = "Expires='2099-01-01'")
+            => "<JobSite AccountID='T' Pin='1'><Member MemID='7' Login='hr' Password='pw' Key='K1' " + attrs + ">" + entries + "</Member>" + rest + "</JobSite>";
+
+        public static string Entry(int id, int kind, int myUserID, string date, int flag = 0)
+            => string.Format("<Entry ID='{0}' Kind='{1}' MyUserID='{2}' DateID='1' ImportDate='{3}' PosName='职位{2}' MemFlag='{4}' />", id, kind, myUserID, date, flag);
         public readonly WinApplication App = new WinApplication { ApplicationName = "嘉禾人力资源管理系统" };
         public readonly Window Main;
         public readonly List<string> Messages = new List<string>();
@@ -34,7 +39,7 @@ namespace HR.Tests.Win
         {
             Directory.CreateDirectory(Dir);
             Environment.CurrentDirectory = Dir;
-            File.WriteAllText(Path.Combine(Dir, "site.xml"), site ?? Member + "</Member></JobSite>");
+            File.WriteAllText(Path.Combine(Dir, "site.xml"), site ?? Site());
             Environment.SetEnvironmentVariable("JobSiteDataFile", Path.Combine(Dir, "site.xml"));
             Environment.SetEnvironmentVariable("JobSiteAccountID", "T");
             Environment.SetEnvironmentVariable("JobSitePin", "1");
