@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using HR.Module.Win.Controller;
 using DevExpress.ExpressApp.Win.Templates;
 using DevExpress.XtraBars;
 using Xunit;
@@ -12,6 +14,8 @@ namespace HR.Tests.Win
         [Fact]
         public void StatusBarWelcomesAndShowsTheSiteNewsAsALinkThatOpensItsPage()
         {
+            // The controller keeps the site's news for the whole process: let this test's site fill it.
+            typeof(CustomizeWindowStatusMessages_WindowController).GetField("newsList", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             using (var w = new WinApp(WinApp.Site(rest: News)))
             {
                 var bar = ((XtraFormTemplateBase)w.Main.Template).BarManager.Bars.Single(b => b.BarName == "StatusBar");
@@ -20,6 +24,9 @@ namespace HR.Tests.Win
                 WinApp.Pump(() => (news = bar.ItemLinks.Select(l => l.Item).FirstOrDefault(i => i.Name == "News")) != null, 11000);
                 Assert.NotNull(news);
                 Assert.Equal(news.Caption == "春季招聘会" ? "http://127.0.0.1:8080/news/1.html" : "http://127.0.0.1:8080/news/2.html", news.Tag);
+                w.Page((string)news.Tag);
+                bar.Items["News"].PerformClick();
+                Assert.Equal(new[] { news.Tag }, w.Opened());
             }
         }
     }
