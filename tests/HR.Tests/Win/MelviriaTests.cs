@@ -119,13 +119,12 @@ namespace HR.Tests.Win
                 var url = new Header().Url("hr", "pw", 1, 2, 7, 1, "会计", 1, 1);
                 w.Page(url);
                 w.Open("MelviriaJianli_ListView");
+                var clock = System.Diagnostics.Stopwatch.StartNew();
                 w.Run("OpenWebLink_MelviriaJianliDetail_simpleAction", w.Main.View.ObjectSpace.GetObject(jl));
+                WinApp.Pump(() => w.Os().GetObjectByKey<MelviriaJianli>(jl.Oid).Zhuangtai == 3, 8000);
+                Assert.InRange(clock.ElapsedMilliseconds, 5000, 8000);
+                Assert.Equal(3, w.Os().GetObjectByKey<MelviriaJianli>(jl.Oid).Zhuangtai);
                 Assert.Equal(new[] { url }, w.Opened());
-                Func<int> status = () => w.Os().GetObjectByKey<MelviriaJianli>(jl.Oid).Zhuangtai;
-                WinApp.Pump(() => false, 4000);
-                Assert.Equal(0, status());
-                WinApp.Pump(() => status() == 3, 3000);
-                Assert.Equal(3, status());
             }
         }
 
