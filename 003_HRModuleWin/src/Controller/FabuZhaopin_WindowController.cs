@@ -11,6 +11,8 @@ namespace HR.Module.Win.Controller
     // Hosts xuc_FabuZhaopin for the navigation item "发布招聘"; with Config's flag set the item opens the site's page at once.
     public class FabuZhaopin_WindowController : WindowController
     {
+        XtraForm form;
+
         public FabuZhaopin_WindowController()
         {
             this.TargetWindowType = WindowType.Main;
@@ -34,6 +36,11 @@ namespace HR.Module.Win.Controller
             if (config != null && config.ZhijieDakaiFabuZhaopin)
             {
                 MelviriaHelper.FabuZhaopin(os);
+                return;
+            }
+            if (form != null && !form.IsDisposed)
+            {
+                form.Activate();
                 return;
             }
             xuc_FabuZhaopin uc = new xuc_FabuZhaopin();
@@ -60,7 +67,7 @@ namespace HR.Module.Win.Controller
                     os.CommitChanges();
                 }
             };
-            XtraForm form = new XtraForm();
+            form = new XtraForm();
             form.Text = "发布招聘";
             form.ClientSize = new System.Drawing.Size(360, 64);
             form.Controls.Add(uc);
