@@ -16,7 +16,7 @@ using Xunit;
 
 namespace HR.Tests.Win
 {
-    // The application as the program builds it (HRModule + HRModuleWin) on a fresh in-memory store, its main
+    // The program's application (HRModule + HRModuleWin) on a fresh in-memory store, its main
     // window shown; dialogs are answered in order and message boxes read and closed from a timer; the job
     // site reads this test's own data file; pages "open" through executables named as their addresses.
     sealed class WinApp : IDisposable
@@ -27,7 +27,7 @@ namespace HR.Tests.Win
 
         public static string Entry(int id, int kind, int myUserID, string date, int flag = 0)
             => string.Format("<Entry ID='{0}' Kind='{1}' MyUserID='{2}' DateID='1' ImportDate='{3}' PosName='职位{2}' MemFlag='{4}' />", id, kind, myUserID, date, flag);
-        public readonly WinApplication App = new WinApplication { ApplicationName = "嘉禾人力资源管理系统" };
+        public readonly WinApplication App = new HR.Win.HRWindowsFormsApplication();
         public readonly Window Main;
         public readonly List<string> Messages = new List<string>();
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "hrwin" + Guid.NewGuid().ToString("N"));
@@ -44,8 +44,6 @@ namespace HR.Tests.Win
             Environment.SetEnvironmentVariable("JobSiteAccountID", "T");
             Environment.SetEnvironmentVariable("JobSitePin", "1");
             Environment.SetEnvironmentVariable("JobSiteBaseUrl", "http://127.0.0.1:8080/");
-            App.Modules.Add(new HRModule());
-            App.Modules.Add(new HRModuleWin());
             App.Setup();
             Main = App.ShowMainWindow();
             timer.Tick += Tick;
