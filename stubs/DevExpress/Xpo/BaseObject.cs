@@ -66,6 +66,7 @@ namespace DevExpress.Persistent.BaseImpl
     {
         public FileData(Session session) : base(session) { }
         public string FileName { get => GetPropertyValue<string>("FileName"); set => SetPropertyValue("FileName", value); }
+        public byte[] Content { get => GetPropertyValue<byte[]>("Content"); set => SetPropertyValue("Content", value); }
     }
 
     public class User : BaseObject

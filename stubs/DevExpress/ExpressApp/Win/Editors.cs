@@ -132,8 +132,7 @@ namespace DevExpress.ExpressApp.Editors
         void FileClick(Button b)
         {
             var f = (FileData)PropertyValue;
-            var content = T.GetProperty("Content");
-            if (f != null && content?.GetValue(f, null) is byte[] bytes && MessageBox.Show("另存文件“" + f.FileName + "”？（否：重新附加文件）", "文件", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (f != null && f.Content is byte[] bytes && MessageBox.Show("另存文件“" + f.FileName + "”？（否：重新附加文件）", "文件", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 using (var d = new SaveFileDialog { FileName = f.FileName }) if (d.ShowDialog() == DialogResult.OK) File.WriteAllBytes(d.FileName, bytes);
                 return;
@@ -143,7 +142,7 @@ namespace DevExpress.ExpressApp.Editors
                 {
                     if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Member.SetValue(CurrentObject, f, null); }
                     f.FileName = Path.GetFileName(d.FileName);
-                    content?.SetValue(f, File.ReadAllBytes(d.FileName), null);
+                    f.Content = File.ReadAllBytes(d.FileName);
                     ReadValue();
                 }
         }
