@@ -23,7 +23,7 @@ namespace HR.Win
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message, winApplication.ApplicationName);
+                winApplication.HandleException(e);
             }
         }
     }
