@@ -8,7 +8,7 @@ namespace HR.Win
     {
         public HRWindowsFormsApplication()
         {
-            this.ApplicationName = "嘉禾人力资源管理系统";
+            this.ApplicationName = "人力资源管理系统";
             this.Modules.Add(new HRModule());
             this.Modules.Add(new HRModuleWin());
         }

@@ -53,13 +53,13 @@ namespace HR.Tests.Module
         public void QiyeXinxi_is_filled_from_the_site_and_cut_at_500()
         {
             string longText = new string('长', 600);
-            var os = SignedIn("<Company MemName='深圳嘉禾电子有限公司' LicenceNumber='440301102938475' Address='南山区' ContactPerson='陈建国' " +
+            var os = SignedIn("<Company MemName='深圳明达电子有限公司' LicenceNumber='440301102938475' Address='南山区' ContactPerson='陈建国' " +
                 "ProperityName='有限责任公司' RegisterFundName='500万元' CallingName='" + longText + "' RegisterDate='2008-05-12' FoundDate='2008-03-01' " +
-                "HomePage='www.jiahe.test' CompanyIntroduction='" + longText + "' ContactTel='0755-26881100' />");
+                "HomePage='www.mingda.test' CompanyIntroduction='" + longText + "' ContactTel='0755-26881100' />");
             Assert.Equal("", QiyeXinxi.UpdateQiyeXinxi(os));
 
             var q = QiyeXinxi.GetQiyeXinxi(Space());
-            Assert.Equal("深圳嘉禾电子有限公司", q.Name);
+            Assert.Equal("深圳明达电子有限公司", q.Name);
             Assert.Equal("陈建国", q.Faren);
             Assert.Equal("500万元", q.ZucheZibenFanwei);
             Assert.Null(q.ShishouZibenFanwei);
