@@ -81,9 +81,9 @@ namespace HR.Tests.Win
             Pump(() => answers.Count == 0, 2000);
         }
 
-        // Queues the answer to the next open form of type T.
+        // Queues the answer to the next open form of type T other than the main window.
         public void Answer<T>(Action<T> answer) where T : Form
-            => answers.Enqueue(f => { if (!(f is T t) || !f.Visible) return false; answer(t); return true; });
+            => answers.Enqueue(f => { if (!(f is T t) || !f.Visible || f == Main.Template) return false; answer(t); return true; });
 
         void Tick(object sender, EventArgs e)
         {
