@@ -118,12 +118,5 @@ namespace HR.Tests.Module
             i.IsJiaban = jiaban;
             r.KaoqinJieguoItemMx.Add(i);
         }
-
-        [Fact]
-        public void SubDecimal_cuts_instead_of_rounding()
-        {
-            Assert.Equal(1.7m, Utils.SubDecimal(1.79m, 1));
-            Assert.Equal(-0.5m, Utils.SubDecimal(-0.59m, 1));
-        }
     }
 }

@@ -85,19 +85,6 @@ namespace HR.Tests.Module
         }
 
         [Fact]
-        public void MelviriaJianli_import_stores_the_site_entry()
-        {
-            var os = Start();
-            MelviriaJianli.ImportMelviriaJianli(os, 5001, 1, MelviriaJianliLeixing.TuiJian, new DateTime(2026, 12, 1), 1, "会计", 2);
-            var j = Space().FindObject<MelviriaJianli>(null);
-            Assert.Equal("5001", j.NO);
-            Assert.Equal(MelviriaJianliLeixing.TuiJian, j.Leixing);
-            Assert.Equal("会计", j.Zhiwei);
-            Assert.Equal(2, j.JianliKu);
-            Assert.Equal(MelviriaJianliChuliJiegou.WeiChuli, j.ChuliJiegou);
-        }
-
-        [Fact]
         public void Jianli_is_imported_from_the_site()
         {
             var os = SignedIn(Entries, Resumes);

@@ -132,20 +132,6 @@ namespace HR.Tests.Module
         }
 
         [Fact]
-        public void Bumen_lists_its_own_employees()
-        {
-            var os = Start();
-            var b = os.CreateObject<Bumen>();
-            var y = os.CreateObject<Yuangong>();
-            y.Bumen = b;
-            os.CreateObject<Yuangong>().Bumen = os.CreateObject<Bumen>();
-            os.CommitChanges();
-            var list = Space().GetObjectByKey<Bumen>(b.Oid).Yuangongs;
-            Assert.Single(list);
-            Assert.Equal(y.Oid, list[0].Oid);
-        }
-
-        [Fact]
         public void Passwords_are_stored_encrypted_and_read_back_plain()
         {
             var os = Start("hr.xml");

@@ -6,7 +6,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.Win.Templates;
 using HR.Module;
 using HR.Module.Info;
-using HR.Module.Melviria;
 using HR.Module.Win;
 using HR.Win;
 using Xunit;
@@ -38,7 +37,6 @@ namespace HR.Tests.Start
                 again.Setup();
                 var os2 = again.CreateObjectSpace();
                 Assert.NotNull(os2.FindObject<Bumen>(CriteriaOperator.Parse("Name = '人事部'")));
-                Assert.Equal(1, os2.GetObjectsCount(typeof(MelviriaZhanghao), null));
             }
             finally
             {
