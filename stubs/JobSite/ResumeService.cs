@@ -52,10 +52,7 @@ namespace Goodjob.Software.ServiceLayer.ResumeService
         public string SkillName, SkillLevel, GetWayName, GetDate, SkillMemo;
     }
 
-    public partial class FulfilInfo
-    {
-        public string FulfilName, FulfilMemo;
-    }
+    public partial class FulfilInfo { }
 
     public partial class ResumeService
     {

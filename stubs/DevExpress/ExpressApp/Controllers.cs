@@ -67,7 +67,7 @@ namespace DevExpress.ExpressApp
         public Frame Frame { get; private set; }
         public XafApplication Application => Frame?.Application;
         public bool Active { get; internal set; }
-        public event EventHandler Activated, Deactivated;
+        public event EventHandler Activated;
 
         protected void RegisterActions(IContainer container)
         {
@@ -80,14 +80,9 @@ namespace DevExpress.ExpressApp
 
         protected virtual void OnFrameAssigned() { }
         protected virtual void OnActivated() { }
-        protected virtual void OnDeactivating() { }
 
         internal void Activate() { Active = true; OnActivated(); Activated?.Invoke(this, EventArgs.Empty); }
-        internal void Deactivate()
-        {
-            if (!Active) return;
-            OnDeactivating(); Deactivated?.Invoke(this, EventArgs.Empty); Active = false;
-        }
+        internal void Deactivate() => Active = false;
     }
 
     public class ViewController : Controller

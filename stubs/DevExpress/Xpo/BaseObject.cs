@@ -72,6 +72,5 @@ namespace DevExpress.Persistent.BaseImpl
     public class User : BaseObject
     {
         public User(Session session) : base(session) { }
-        public string UserName { get => GetPropertyValue<string>("UserName"); set => SetPropertyValue("UserName", value); }
     }
 }
