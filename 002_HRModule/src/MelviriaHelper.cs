@@ -135,8 +135,19 @@ namespace HR.Module
         public static void FabuZhaopin(string username, string password, int memId, int jianliKu, int myUserId)
         {
             string url = HeaderBLL.Url(username, password, 0, 1, memId, -1, "", jianliKu, myUserId);
-            // Process.Start hands the URL to the shell, which opens it in the default browser.
-            System.Diagnostics.Process.Start(url);
+            OpenPage(url);
+        }
+
+        /// <summary>
+        /// Opens the page in the default browser: through the desktop's opener xdg-open on Unix,
+        /// where Mono doesn't hand a URL to it, and through the shell elsewhere.
+        /// </summary>
+        public static void OpenPage(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+            else
+                System.Diagnostics.Process.Start(url);
         }
 
         public static void OpenMelviriaJianliDetailWebLink(ObjectSpace os, MelviriaJianli jl)
@@ -153,7 +164,7 @@ namespace HR.Module
         {
             // jlID is passed both as the record id and as the last argument.
             string url = HeaderBLL.Url(username, password, jlID, 2, memId, leixing, zhiwei, jianliKu, jlID);
-            System.Diagnostics.Process.Start(url);
+            OpenPage(url);
         }
 
         public static MelviriaZhanghao GetMelviriaZhanghao(ObjectSpace os)

@@ -190,7 +190,7 @@ namespace HR.Module.Win.Controller
             if (Uri.TryCreate(url, UriKind.Absolute, out uri)
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
             {
-                System.Diagnostics.Process.Start(uri.AbsoluteUri);
+                MelviriaHelper.OpenPage(uri.AbsoluteUri);
             }
             Cursor.Current = Cursors.Default;
         }

@@ -34,7 +34,6 @@ namespace HR.Tests.Win
             using (var w = new WinApp())
             {
                 var url = new Header().Url("hr", "pw", 0, 1, 7, -1, "", 1, -1);
-                w.Page(url);
                 w.Open("FabuZhaopin");
                 var uc = Panel();
                 uc.btn_FabuZhaopin.PerformClick();
@@ -53,7 +52,6 @@ namespace HR.Tests.Win
             {
                 w.Account();
                 var url = new Header().Url("hr", "pw", 0, 1, 7, -1, "", 1, -1);
-                w.Page(url);
                 w.Open("FabuZhaopin");
                 Panel().chk_Zhijiedakai.Checked = true;
                 Assert.True(w.Os().FindObject<Config>(null).ZhijieDakaiFabuZhaopin);

@@ -117,7 +117,6 @@ namespace HR.Tests.Win
                 var os = w.Os();
                 var jl = MelviriaJianli.ImportMelviriaJianli(os, 501, 1, MelviriaJianliLeixing.YingPin, DateTime.Now, 0, "会计", 1);
                 var url = new Header().Url("hr", "pw", 1, 2, 7, 1, "会计", 1, 1);
-                w.Page(url);
                 w.Open("MelviriaJianli_ListView");
                 var clock = System.Diagnostics.Stopwatch.StartNew();
                 w.Run("OpenWebLink_MelviriaJianliDetail_simpleAction", w.Main.View.ObjectSpace.GetObject(jl));

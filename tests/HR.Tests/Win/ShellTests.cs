@@ -24,7 +24,6 @@ namespace HR.Tests.Win
                 WinApp.Pump(() => (news = bar.ItemLinks.Select(l => l.Item).FirstOrDefault(i => i.Name == "News")) != null, 11000);
                 Assert.NotNull(news);
                 Assert.Equal(news.Caption == "春季招聘会" ? "http://127.0.0.1:8080/news/1.html" : "http://127.0.0.1:8080/news/2.html", news.Tag);
-                w.Page((string)news.Tag);
                 bar.Items["News"].PerformClick();
                 Assert.Equal(new[] { news.Tag }, w.Opened());
             }

@@ -18,7 +18,7 @@ namespace HR.Tests.Win
 {
     // The program's application (HRModule + HRModuleWin) on a fresh in-memory store, its main
     // window shown; dialogs are answered in order and message boxes read and closed from a timer; the job
-    // site reads this test's own data file; pages "open" through executables named as their addresses.
+    // site reads this test's own data file; pages open through a recording xdg-open first on PATH.
     sealed class WinApp : IDisposable
     {
         // A site file: member "hr" (MemID 7, key K1) holding entries, then résumés and articles.
@@ -33,7 +33,7 @@ namespace HR.Tests.Win
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "hrwin" + Guid.NewGuid().ToString("N"));
         readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
         readonly Timer timer = new Timer { Interval = 30 };
-        readonly string cwd = Environment.CurrentDirectory;
+        readonly string cwd = Environment.CurrentDirectory, path = Environment.GetEnvironmentVariable("PATH");
 
         public WinApp(string site = null)
         {
@@ -44,6 +44,9 @@ namespace HR.Tests.Win
             Environment.SetEnvironmentVariable("JobSiteAccountID", "T");
             Environment.SetEnvironmentVariable("JobSitePin", "1");
             Environment.SetEnvironmentVariable("JobSiteBaseUrl", "http://127.0.0.1:8080/");
+            File.WriteAllText(Path.Combine(Dir, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + Dir + "/opened'\n");
+            Process.Start(new ProcessStartInfo("chmod", "+x xdg-open") { UseShellExecute = false }).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Dir + ":" + path);
             App.Setup();
             Main = App.ShowMainWindow();
             timer.Tick += Tick;
@@ -104,20 +107,12 @@ namespace HR.Tests.Win
             while (!until() && w.ElapsedMilliseconds < ms) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
         }
 
-        // Lets the page at url "open": an executable of that name (as the desktop would look it up) records the call.
-        public void Page(string url)
-        {
-            var f = Path.Combine(Dir, url.Replace("://", ":/"));
-            Directory.CreateDirectory(Path.GetDirectoryName(f));
-            File.WriteAllText(f, "#!/bin/sh\necho \"$0\" >> '" + Dir + "/opened'\n");
-            Process.Start(new ProcessStartInfo("chmod", "+x \"" + f + "\"") { UseShellExecute = false }).WaitForExit();
-        }
-
+        // The pages handed to the recording xdg-open.
         public string[] Opened(int count = 1)
         {
             var f = Path.Combine(Dir, "opened");
             Pump(() => File.Exists(f) && File.ReadAllLines(f).Length >= count, 5000);
-            return File.Exists(f) ? File.ReadAllLines(f).Select(l => l.Substring(Dir.Length + 1)).ToArray() : new string[0];
+            return File.Exists(f) ? File.ReadAllLines(f) : new string[0];
         }
 
         public void Dispose()
@@ -125,6 +120,7 @@ namespace HR.Tests.Win
             timer.Dispose();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
             Environment.CurrentDirectory = cwd;
+            Environment.SetEnvironmentVariable("PATH", path);
             Directory.Delete(Dir, true);
         }
     }
