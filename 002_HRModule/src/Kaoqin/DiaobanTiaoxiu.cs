@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.Xpo;
@@ -6,6 +7,7 @@ using HR.Module.Renshi;
 namespace HR.Module.Kaoqin
 {
     [DefaultClassOptions]
+    [DefaultProperty("Yuangong")]
     [NavigationItem("考勤管理")]
     [Custom("Caption", "调班调休")]
     public class DiaobanTiaoxiu : BaseObject

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.BaseImpl;
 using DevExpress.Xpo;
@@ -7,6 +8,7 @@ using HR.Module.Renshi;
 namespace HR.Module.Kaoqin
 {
     [DefaultClassOptions]
+    [DefaultProperty("Yuangong")]
     [NavigationItem("考勤管理")]
     [Custom("Caption", "考勤结果")]
     public class KaoqinJieguo : BaseObject

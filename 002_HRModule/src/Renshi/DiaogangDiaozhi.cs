@@ -134,19 +134,13 @@ namespace HR.Module.Renshi {
         }
 
         [CustomAttribute("Caption", "原岗位级别")]
+        [CustomAttribute("AllowEdit", "False")]
         public ZhiweiJibie YuanZhiweiJibie
         {
-            // Computed from the employee's current position, not from the stored YuanZhiwei. After
-            // OnSaving copies XinZhiwei to the employee, it returns the same level as
-            // XinZhiweiJibie.
-            get
-            {
-                if (Yuangong != null && Yuangong.Zhiwei != null)
-                {
-                    return Yuangong.Zhiwei.ZhiweiJibie;
-                }
-                return null;
-            }
+            // The level stored with the snapshot, so it stays the old one after OnSaving moves
+            // the employee to XinZhiwei.
+            get { return GetPropertyValue<ZhiweiJibie>("YuanZhiweiJibie"); }
+            set { SetPropertyValue<ZhiweiJibie>("YuanZhiweiJibie", value); }
         }
 
         [CustomAttribute("Caption", "新岗位级别")]

@@ -62,6 +62,7 @@ namespace HR.Module.Win.Controller
         #endregion
 
         WindowTemplateController controller;
+        System.Windows.Forms.Timer newsTimer;
 
         void CustomizeWindowStatusMessages_WindowController_Activated(object sender, EventArgs e)
         {
@@ -111,9 +112,10 @@ namespace HR.Module.Win.Controller
                 {
                     foreach (Bar bar in xtraForm.BarManager.Bars)
                     {
-                        if (bar.BarName == "StatusBar")
+                        // The timers are made once per controller; later view changes leave them running.
+                        if (bar.BarName == "StatusBar" && newsTimer == null)
                         {
-                            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+                            System.Windows.Forms.Timer t = newsTimer = new System.Windows.Forms.Timer();
                             // Shows a new headline every 10 seconds.
                             t.Interval = 10000;
                             t.Tick += (obj, args) => { RenderLink(t, bar); };

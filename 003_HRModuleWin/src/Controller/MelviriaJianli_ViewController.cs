@@ -267,6 +267,10 @@ namespace HR.Module.Win.Controller
             xfrm_DaoruMelviriaJianliByTime frm = new xfrm_DaoruMelviriaJianliByTime();
             // Set before ShowDialog so the dialog knows which kind it is importing.
             frm.leixing = leixing;
+            // An application import starts where the last one ended, when that is stored.
+            Config config = ObjectSpace.FindObject<Config>(null);
+            if (leixing == MelviriaJianliLeixing.YingPin && config != null && config.LatestYingpinJianliTime > DateTime.MinValue)
+                frm.date_FromDate.DateTime = config.LatestYingpinJianliTime;
             DialogResult dr = frm.ShowDialog();
             if (dr == DialogResult.OK)
             {

@@ -107,6 +107,7 @@ namespace HR.Tests.Module
             Assert.Equal(b2.Oid, y.Bumen.Oid);
             Assert.Equal(z2.Oid, y.Zhiwei.Oid);
             Assert.Equal(b1.Oid, y.DiaogangDiaozhiMX[0].YuanBumen.Oid);
+            Assert.Equal(z1.ZhiweiJibie.Oid, y.DiaogangDiaozhiMX[0].YuanZhiweiJibie.Oid);
         }
 
         [Fact]

@@ -51,6 +51,10 @@ namespace HR.Tests.Win
                 Assert.Equal(1, jl[1].Zhuangtai);
                 Assert.Equal(new DateTime(2026, 12, 11), os.FindObject<Config>(null).LatestYingpinJianliTime);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frm_Tips);
+                var next = DateTime.MinValue;
+                w.Answer<xfrm_DaoruMelviriaJianliByTime>(f => { next = f.FromDate; f.btn_Cancel.PerformClick(); });
+                w.Run("DaoruYingpin_simpleAction");
+                Assert.Equal(new DateTime(2026, 12, 11), next);
             }
         }
 

@@ -178,6 +178,7 @@ namespace HR.Tests.Win
             var item = Assert.IsType<KaoqinJieguoItem>(Assert.Single(v.CollectionSource.List));
             Assert.Equal(new DateTime(2026, 3, 31), item.KaoqinJieguo.GongzuoRi);
             Assert.Equal("甲", item.KaoqinJieguo.Yuangong.Name);
+            Assert.Equal("甲", ((DataGridView)v.Control).Rows[0].Cells["KaoqinJieguo"].Value);
         }
 
         static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));

@@ -26,6 +26,16 @@ namespace HR.Tests.Win
                 Assert.Equal(news.Caption == "春季招聘会" ? "http://127.0.0.1:8080/news/1.html" : "http://127.0.0.1:8080/news/2.html", news.Tag);
                 bar.Items["News"].PerformClick();
                 Assert.Equal(new[] { news.Tag }, w.Opened());
+
+                // A view change starts no second timer: the next turn of the link is the only one.
+                WinApp.Pump(() => false, 1000);
+                w.Open("Bumen_ListView");
+                news.Tag = null;
+                WinApp.Pump(() => news.Tag != null, 11000);
+                Assert.NotNull(news.Tag);
+                news.Tag = null;
+                WinApp.Pump(() => news.Tag != null, 3000);
+                Assert.Null(news.Tag);
             }
         }
     }
