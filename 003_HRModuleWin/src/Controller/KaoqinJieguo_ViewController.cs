@@ -150,7 +150,7 @@ namespace HR.Module.Win.Controller
             //调班调休单
             IList<DiaobanTiaoxiuBanduan> diaobanTiaoxiuBanduans = os.GetObjects<DiaobanTiaoxiuBanduan>(CriteriaOperator.Parse(@"
 DiaobanTiaoxiuItem.DiaobanTiaoxiu.Yuangong = ? 
-AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, beginDate, endDate.AddDays(1)));
+AND ((DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?) OR (DiaobanTiaoxiuItem.XinRiqi >= ? AND DiaobanTiaoxiuItem.XinRiqi < ?))", yg, beginDate, endDate.AddDays(1), beginDate, endDate.AddDays(1)));
             //日期集，作为限制计算的临时集合
             List<DateTime> dates = new List<DateTime>();
             //调休日期集，适用于*不用上班了*的调班调休单
@@ -206,10 +206,14 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
                     });
                 }
             }
-            // Swap segments are dated by XinRiqi. The query filters only on YuanRiqi, so this date
-            // can fall outside beginDate..endDate.
+            // Swap segments are dated by XinRiqi, and only those whose XinRiqi lies inside
+            // beginDate..endDate are added.
             foreach (DiaobanTiaoxiuBanduan banduan in diaobanTiaoxiuBanduans)
             {
+                if (banduan.DiaobanTiaoxiuItem.XinRiqi.Date < beginDate.Date || banduan.DiaobanTiaoxiuItem.XinRiqi.Date > endDate.Date)
+                {
+                    continue;
+                }
                 oBanduans.Add(new JisuanKaoqinBanduan(os.Session)
                 {
                     Yuangong = yg,
@@ -378,12 +382,11 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
                     //从请假单集里取出请假单
                     foreach (Qingjia item in qingjias)
                     {
-                        // The leave list is in ascending start order, and this loop stops at the
-                        // first leave that doesn't overlap the shift, so later leaves in the list
-                        // aren't examined for this segment.
+                        // A leave that doesn't overlap the shift is skipped, and the later leaves
+                        // in the list are still examined for this segment.
                         if (!HasQingjia(item, shangbanDateTime, xiabanDateTime))
                         {
-                            break;
+                            continue;
                         }
 
                         //请假开始时间
@@ -427,11 +430,11 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
                         }
                         //获取排除休息时间后的请假时长
                         TimeSpan ts = GetPaichuXiuxiShijian(qijianXiuxiKaishi, qijianXiuxiJieshu, qingjiaKaishiDateTime, qingjiaJieshuDateTime);
-                        // Each overlapping leave overwrites the minutes, hours, work ratio and
-                        // type name, so after the loop they hold the values of the last
-                        // overlapping leave.
-                        qingjiaFenzhong = (decimal)ts.TotalMinutes;
-                        qingjiaXiaoshi = Utils.SubDecimal((decimal)ts.TotalHours,1);
+                        // The minutes and hours of each overlapping leave are added up. The work
+                        // ratio and type name are overwritten, so after the loop they hold the
+                        // values of the last overlapping leave.
+                        qingjiaFenzhong += (decimal)ts.TotalMinutes;
+                        qingjiaXiaoshi += Utils.SubDecimal((decimal)ts.TotalHours,1);
                         
                         //声明该项目信请假工时
                         kaoqinJieguoItem.QingjiaGongshibi = item.Gongshibi;
@@ -475,8 +478,8 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
                 }
                 // Absence applies when lateness or early leave reaches the KaoqinShezhi threshold,
                 // or when both punches are missing, and never on full-day leave. kaoqinShezhi is
-                // assigned only by the compute action, so a recompute uses whatever that left, or
-                // null, in which case only the missing-punch rule applies.
+                // read by the compute and the recompute action. With no settings it is null, and
+                // only the missing-punch rule applies.
                 if (!kaoqinJieguoItem.IsQuanQingjia && ((kaoqinShezhi != null && ((kaoqinJieguoItem.ChidaoFenzhong > 0 && kaoqinJieguoItem.ChidaoFenzhong >= kaoqinShezhi.ChidaoKuanggongFenzhong) || (kaoqinJieguoItem.ZaotuiFenzhong > 0 && kaoqinJieguoItem.ZaotuiFenzhong >= kaoqinShezhi.ZaotuiKuanggongFenzhong))) || (kaoqinJieguoItem.QiandaoShijian == TimeSpan.Zero && kaoqinJieguoItem.QiantuiShijian == TimeSpan.Zero)))
                 {
                     kaoqinJieguoItem.ShifouYichang = true;
@@ -787,6 +790,7 @@ AND DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?", yg, b
             if (kaoqinJieguo != null)
             {
                 os = this.Application.CreateObjectSpace();
+                kaoqinShezhi = os.FindObject<KaoqinShezhi>(null);//指代考勤设置
                 KaoqinJieguo kaoqinJieguoTemp = os.GetObject<KaoqinJieguo>(kaoqinJieguo);
                 // Recompute covers only the record's own day and passes the record, so it is
                 // refilled rather than a new one created.

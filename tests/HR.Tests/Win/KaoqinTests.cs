@@ -65,6 +65,22 @@ namespace HR.Tests.Win
             return q;
         }
 
+        // Moves y's work from yuan to xin, as one segment 09:00-18:00.
+        void Swap(Yuangong y, DateTime yuan, DateTime xin)
+        {
+            var slip = os.CreateObject<DiaobanTiaoxiu>();
+            slip.Yuangong = y;
+            var item = os.CreateObject<DiaobanTiaoxiuItem>();
+            slip.ItemMX.Add(item);
+            item.YuanRiqi = yuan;
+            item.XinRiqi = xin;
+            var s = os.CreateObject<DiaobanTiaoxiuBanduan>();
+            item.DiaobanTiaoxiuBanduans.Add(s);
+            s.ShangbanShijian = T("09:00"); s.XiabanShijian = T("18:00");
+            s.KaishiQiandaoShijian = T("08:00"); s.JieshuQiandaoShijian = T("12:00");
+            s.KaishiQiantuiShijian = T("14:00"); s.JieshuQiantuiShijian = T("20:00");
+        }
+
         void Calc(DateTime from, DateTime to, Action<xfrm_JisuanKaoqinJieguo> pick = null)
         {
             os.CommitChanges();
@@ -163,6 +179,30 @@ namespace HR.Tests.Win
         }
 
         [Fact]
+        public void SeveralLeavesInASegmentAddUp()
+        {
+            var y = Yg("甲");
+            Shift(y, D);
+            Leave(y, D.AddHours(8), D.AddHours(10)); Leave(y, D.AddHours(15), D.AddHours(17));
+            Calc(D, D);
+            Assert.Equal(240m, Items(y)[0].QingjiaFenzhong);
+            Assert.Equal(4m, Items(y)[0].QingjiaXiaoshi);
+        }
+
+        [Fact]
+        public void ALeaveEndedBeforeTheSegmentDoesNotHideALaterOne()
+        {
+            var y = Yg("甲");
+            Shift(y, D, "08:00", "12:00"); Shift(y, D, "13:00", "17:00");
+            Leave(y, D.AddHours(8), D.AddHours(10)); Leave(y, D.AddHours(14), D.AddHours(17));
+            Punch(y, D.AddHours(10)); Punch(y, D.AddHours(14));
+            Calc(D, D);
+            var i = Items(y)[1];
+            Assert.Equal(180m, i.QingjiaFenzhong);
+            Assert.Equal(0m, i.ZaotuiFenzhong);
+        }
+
+        [Fact]
         public void OvertimeIsTheWorkedSpanLessLeave()
         {
             var y = Yg("甲");
@@ -220,23 +260,27 @@ namespace HR.Tests.Win
             var y = Yg("甲");
             Shift(y, D);
             Shift(y, D.AddDays(1));
-            var slip = os.CreateObject<DiaobanTiaoxiu>();
-            slip.Yuangong = y;
-            var item = os.CreateObject<DiaobanTiaoxiuItem>();
-            slip.ItemMX.Add(item);
-            item.YuanRiqi = D;
-            item.XinRiqi = D.AddDays(1);
-            var s = os.CreateObject<DiaobanTiaoxiuBanduan>();
-            item.DiaobanTiaoxiuBanduans.Add(s);
-            s.ShangbanShijian = T("09:00"); s.XiabanShijian = T("18:00");
-            s.KaishiQiandaoShijian = T("08:00"); s.JieshuQiandaoShijian = T("12:00");
-            s.KaishiQiantuiShijian = T("14:00"); s.JieshuQiantuiShijian = T("20:00");
+            Swap(y, D, D.AddDays(1));
             Punch(y, D.AddDays(1).AddHours(9)); Punch(y, D.AddDays(1).AddHours(18));
             Calc(D, D.AddDays(1));
             var i = Items(y).Single();
             Assert.Equal(D.AddDays(1), i.KaoqinJieguo.GongzuoRi);
             Assert.Equal(T("09:00"), i.ShangbanShijian);
             Assert.False(i.ShifouYichang);
+        }
+
+        [Fact]
+        public void ASwapCountsOnTheRangeThatHoldsItsNewDay()
+        {
+            var y = Yg("甲");
+            Shift(y, D);
+            Swap(y, D, D.AddDays(1));
+            Calc(D, D);
+            Assert.Empty(Items(y));
+            Calc(D.AddDays(1), D.AddDays(1));
+            var i = Items(y).Single();
+            Assert.Equal(D.AddDays(1), i.KaoqinJieguo.GongzuoRi);
+            Assert.Equal(T("09:00"), i.ShangbanShijian);
         }
 
         [Fact]
@@ -292,6 +336,24 @@ namespace HR.Tests.Win
             Assert.Equal(T("17:00"), after.QiantuiShijian);
             Assert.False(after.ShifouYichang);
             Assert.Equal("已重新计算考勤结果！", w.Messages.Last());
+        }
+
+        [Fact]
+        public void RecalculatingWithoutAnEarlierCalculationReadsTheSettings()
+        {
+            os.CreateObject<KaoqinShezhi>().ChidaoKuanggongFenzhong = 60;
+            var y = Yg("甲");
+            Shift(y, D);
+            Punch(y, D.AddHours(9).AddMinutes(10)); Punch(y, D.AddHours(17));
+            // A result left by an earlier run of the program: this application never ran 计算考勤结果.
+            var r = os.CreateObject<KaoqinJieguo>();
+            r.Yuangong = y; r.GongzuoRi = D;
+            os.CommitChanges();
+            w.Open("KaoqinJieguo_ListView");
+            w.Run("ChongxinJisuanKaoqinJieguo_SimpleAction", w.Main.View.ObjectSpace.GetObject(r));
+            var i = Items(y).Single();
+            Assert.Equal(70m, i.ChidaoFenzhong);
+            Assert.True(i.IsKuanggong);
         }
     }
 }
