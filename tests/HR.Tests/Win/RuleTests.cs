@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.ExpressApp;
 using DevExpress.Persistent.Validation;
@@ -44,6 +45,13 @@ namespace HR.Tests.Win
             return Save();
         }
 
+        // A click in a date editor's check box: Mono's DateTimePicker toggles Checked on the MouseDown.
+        static void Tick(Control date)
+        {
+            foreach (var m in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(date, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 8, date.Height / 2, 0) });
+        }
+
         static string[] Choices(Control editor)
         {
             var c = (ComboBox)editor;
@@ -80,7 +88,7 @@ namespace HR.Tests.Win
         [Fact]
         public void SavingIsStoppedByTheRulesMessages()
         {
-            Assert.Equal(new[] { "请选择员工" }, SaveNew<Hetong>(h => { }));
+            Assert.Equal(new[] { "请选择员工", "请输入合同开始日期" }, SaveNew<Hetong>(h => Tick(Editor("KaishiRiqi"))));
             Assert.Equal(new[] { "请选择部门" }, SaveNew<Zhiwei>(z => z.Name = "会计"));
             Assert.Empty(SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
             Assert.Equal(new[] { "已存在相同考勤账号，请修改" }, SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
@@ -103,6 +111,19 @@ namespace HR.Tests.Win
             var y1 = w.Os().FindObject<Yuangong>(DevExpress.Data.Filtering.CriteriaOperator.Parse("KaoqinZhanghao = '001'"));
             Assert.Empty(SaveNew<GongziZhangtao>(g => g.Yuangong = View.ObjectSpace.GetObject(y1)));
             Assert.Equal(new[] { "一个员工仅可以创建一个工资账套" }, SaveNew<GongziZhangtao>(g => g.Yuangong = View.ObjectSpace.GetObject(y1)));
+        }
+
+        [Fact]
+        public void ATickedContractEndIsStoredAndCopiedToItsTerminationDate()
+        {
+            var os = w.Os();
+            var y = Yg(os, "甲");
+            os.CommitChanges();
+            New<Hetong>().Yuangong = View.ObjectSpace.GetObject(y);
+            Tick(Editor("JieshuRiqi"));
+            Assert.Empty(Save());
+            var h = w.Os().FindObject<Hetong>(null);
+            Assert.Equal(new[] { DateTime.Today, DateTime.Today }, new[] { h.JieshuRiqi.Date, h.ZhongzhiRiqi.Date });
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace DevExpress.ExpressApp.Editors
             {
                 case CheckBox b: b.CheckedChanged += Changed; break;
                 case ComboBox b: b.SelectedIndexChanged += Changed; b.TextChanged += Changed; break;
-                case DateTimePicker d: d.ValueChanged += Changed; break;
+                case DateTimePicker d: d.ValueChanged += Changed; d.MouseUp += Changed; d.KeyUp += Changed; break;
                 default: c.TextChanged += Changed; break;
             }
             ReadValue();
