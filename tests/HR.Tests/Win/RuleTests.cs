@@ -154,6 +154,9 @@ namespace HR.Tests.Win
             Assert.False(Editable("JiabanLeixing") || Editable("JiabanGongshibi"));
             ((CheckBox)Editor("IsJiaban")).Checked = true;
             Assert.True(Editable("JiabanLeixing") && Editable("JiabanGongshibi"));
+
+            New<DiaogangDiaozhi>();
+            Assert.False(Editable("YuanBumen"));
         }
 
         [Fact]

@@ -140,7 +140,7 @@ namespace DevExpress.ExpressApp
             foreach (var e in Editors)
             {
                 var hit = rules.Where(r => r.Properties.Split(';', ',').Select(s => s.Trim()).Contains(e.PropertyName)).ToList();
-                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && Captions.Custom(ObjectType, "AllowEdit") != "false" && !hit.Any(r => r.EditorState == EditorState.Disabled);
+                e.AllowEdit = (e is ListPropertyEditor || !e.ReadOnly) && !new System.Reflection.MemberInfo[] { ObjectType, e.Member }.Any(m => "false".Equals(Captions.Custom(m, "AllowEdit"), StringComparison.OrdinalIgnoreCase)) && !hit.Any(r => r.EditorState == EditorState.Disabled);
                 if (e.Control is Control c) c.Visible = ((Control)c.Tag).Visible = !hit.Any(r => r.EditorState == EditorState.Hidden);
             }
         }
