@@ -20,13 +20,17 @@ namespace DevExpress.XtraEditors {
 
     public partial class TextEdit : TextBox {
         RepositoryItemTextEdit properties = new RepositoryItemTextEdit();
-        string accepted = "";
+        string accepted = "", typed = "";
         public RepositoryItemTextEdit Properties { get => properties; internal set => properties = value; }
-        bool Fits(string s) => s == "" || Properties.Mask.MaskType != MaskType.RegEx
-            || Regex.IsMatch(s, "^(?:" + Properties.Mask.EditMask + ")$");
+        bool Fits(string s, bool whole = true) => s == "" || Properties.Mask.MaskType != MaskType.RegEx
+            || Regex.IsMatch(s, "^(?:" + (whole ? Properties.Mask.EditMask : Begun(Properties.Mask.EditMask)) + ")$");
+        // Text being typed may be any beginning of a match: each one-character atom of the mask may also match at its end.
+        static string Begun(string mask) => Regex.Replace(mask, @"\{[\d,]*\}|\(\?[:!=]|\\.|\[(?:\\.|[^\]])*\]|[^()|?*+^$]", m => "{(".IndexOf(m.Value[0]) >= 0 ? m.Value : "(?:" + m.Value + @"|\z)");
         protected override void OnTextChanged(EventArgs e) {
-            if (!Focused && !Fits(Text)) { Text = accepted; return; }
-            if (Fits(Text)) accepted = Text;
+            if (!Fits(Text, !Focused)) { var at = SelectionStart + typed.Length - Text.Length; Text = Focused ? typed : accepted; SelectionStart = Math.Max(0, at); return; }
+            typed = Text;
+            if (!Fits(Text)) return;
+            accepted = Text;
             base.OnTextChanged(e);
         }
         protected override void OnValidating(CancelEventArgs e) {

@@ -133,10 +133,12 @@ namespace HR.Tests.Win
                 w.Run("New");
                 var v = (DetailView)w.Main.View;
                 var box = (TextEdit)Assert.IsType<IPPropertyEditor>(v.FindItem("IP")).Control;
-                box.Text = "192.168.1.255";
-                box.Text = "192.168.1.256";
-                Assert.Equal("192.168.1.255", box.Text);
-                Assert.Equal("192.168.1.255", ((QiankaJilu)v.CurrentObject).IP);
+                Assert.True(box.Focus());
+                box.Text = "10.0.0.25";
+                box.Text = "10.0.0.256";
+                w.Run("Save");
+                Assert.Equal("10.0.0.25", box.Text);
+                Assert.Equal("10.0.0.25", w.Os().FindObject<QiankaJilu>(null).IP);
             }
         }
 
