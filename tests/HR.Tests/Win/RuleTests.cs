@@ -71,18 +71,18 @@ namespace HR.Tests.Win
         [Fact]
         public void ALookupIsCreatedEditedAndDeletedThroughItsList()
         {
-            New<Minzu>();
-            Editor("Name").Text = "汉";
+            New<DocCategory>();
+            Editor("Name").Text = "合同";
             Assert.Empty(Save());
-            Editor("Name").Text = "汉族";
+            Editor("Name").Text = "劳动合同";
             Assert.Empty(Save());
             w.Run("NavigateBack");
             var list = (ListView)w.Main.View;
-            var m = Assert.IsType<Minzu>(Assert.Single(list.CollectionSource.List));
-            Assert.Equal("汉族", m.Name);
+            var m = Assert.IsType<DocCategory>(Assert.Single(list.CollectionSource.List));
+            Assert.Equal("劳动合同", m.Name);
             w.Run("Delete", m);
             Assert.Empty(list.CollectionSource.List);
-            Assert.Null(w.Os().FindObject<Minzu>(null));
+            Assert.Null(w.Os().FindObject<DocCategory>(null));
         }
 
         [Fact]

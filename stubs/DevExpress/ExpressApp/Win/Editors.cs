@@ -74,7 +74,7 @@ namespace DevExpress.ExpressApp.Editors
                 try { v = s == "" ? null : Member.PropertyType == typeof(TimeSpan) ? TimeSpan.Parse(s) : Convert.ChangeType(s, Nullable.GetUnderlyingType(Member.PropertyType) ?? Member.PropertyType); } catch (Exception) { return; }
             if (v == null && Member.PropertyType.IsValueType && Nullable.GetUnderlyingType(Member.PropertyType) == null) v = Activator.CreateInstance(Member.PropertyType);
             if (Equals(v, PropertyValue)) return;
-            try { Member.SetValue(CurrentObject, v, null); }
+            try { Member.SetValue(CurrentObject, v, null); View.ObjectSpace.Session.Changed((BaseObject)CurrentObject); }
             catch (TargetInvocationException ex) { View.Application.HandleException(ex.InnerException); ReadValue(); return; }
             View.OnValueWritten(this);
         }
@@ -140,7 +140,7 @@ namespace DevExpress.ExpressApp.Editors
             using (var d = new OpenFileDialog())
                 if (d.ShowDialog() == DialogResult.OK)
                 {
-                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Member.SetValue(CurrentObject, f, null); }
+                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Member.SetValue(CurrentObject, f, null); View.ObjectSpace.Session.Changed((BaseObject)CurrentObject); }
                     f.FileName = Path.GetFileName(d.FileName);
                     f.Content = File.ReadAllBytes(d.FileName);
                     ReadValue();
