@@ -103,9 +103,7 @@ namespace DevExpress.ExpressApp.SystemModule
             SaveAction = new SimpleAction(this, "Save", "Save") { Caption = "保存" };
             SaveAction.Execute += (s, e) =>
             {
-                var o = View.CurrentObject;
-                var news = Captions.Members(View.ObjectType, false).Where(m => Captions.IsList(m.PropertyType)).SelectMany(m => ((System.Collections.IList)m.GetValue(o, null)).Cast<object>()).Where(ObjectSpace.IsNewObject);
-                Validator.Validate(new[] { o }.Concat(news), ObjectSpace, DefaultContexts.Save);
+                Validator.Validate(new[] { View.CurrentObject }.Concat(ObjectSpace.Session.Pending).Distinct(), ObjectSpace, DefaultContexts.Save);
                 ObjectSpace.CommitChanges();
                 View.Refresh();
             };

@@ -38,7 +38,6 @@ namespace DevExpress.ExpressApp
             else foreach (var x in ((IEnumerable)obj).OfType<BaseObject>().ToList()) Session.Delete(x);
         }
 
-        internal bool IsNewObject(object obj) => Session.IsNew(obj);
         public void CommitChanges() => Session.CommitChanges();
         public void Refresh() => Session.Refresh();
         internal void Rollback() => Session.Refresh();

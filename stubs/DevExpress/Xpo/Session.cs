@@ -180,7 +180,7 @@ namespace DevExpress.Xpo
             Version++;
         }
 
-        internal bool IsNew(object o) => o is BaseObject b && news.Contains(b);
+        internal IEnumerable<BaseObject> Pending => news.Concat(dirty).Distinct().Where(o => !deleted.Contains(o) && XpoMetadata.IsPersistent(o.GetType()));
         internal bool IsDeleted(object o) => o is BaseObject b && deleted.Contains(b);
 
         internal List<object> Query(Type t, CriteriaOperator criteria, bool withNew = false)
@@ -249,7 +249,7 @@ namespace DevExpress.Xpo
             var saved = new List<BaseObject>();
             for (; ; )
             {
-                var todo = news.Concat(dirty).Distinct().Where(o => !saved.Contains(o) && !deleted.Contains(o) && XpoMetadata.IsPersistent(o.GetType())).ToList();
+                var todo = Pending.Where(o => !saved.Contains(o)).ToList();
                 if (todo.Count == 0) break;
                 foreach (var o in todo) { saved.Add(o); o.DoSaving(); }
             }

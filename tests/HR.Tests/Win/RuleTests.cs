@@ -92,6 +92,9 @@ namespace HR.Tests.Win
             Assert.Equal(new[] { "请选择部门" }, SaveNew<Zhiwei>(z => z.Name = "会计"));
             Assert.Empty(SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
             Assert.Equal(new[] { "已存在相同考勤账号，请修改" }, SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
+            New<Yuangong>().KaoqinZhanghao = "001";
+            Descendants(Editor("JiangliMX")).OfType<Button>().First(b => b.Text == "新建").PerformClick();
+            Assert.Equal(new[] { "已存在相同考勤账号，请修改" }, Save());
             Assert.Empty(SaveNew<Yuangong>(y => { }));
             Assert.Empty(SaveNew<Yuangong>(y => { }));
 
