@@ -66,7 +66,7 @@ namespace DevExpress.Persistent.Base.General
 namespace DevExpress.ExpressApp
 {
     public enum ViewType { Any, DetailView, ListView }
-    public enum WindowType { Any, Main, Child }
+    public enum WindowType { Any, Main }
     public enum ExceptionId { CircularReferencingObjectAssigned }
 
     public class UserFriendlyException : Exception

@@ -76,9 +76,8 @@ namespace DevExpress.ExpressApp
                 if (!Actions.Contains(a)) { a.Controller = this; Actions.Add(a); }
         }
 
-        internal void SetFrame(Frame frame) { Frame = frame; OnFrameAssigned(); }
+        internal void SetFrame(Frame frame) { Frame = frame; }
 
-        protected virtual void OnFrameAssigned() { }
         protected virtual void OnActivated() { }
 
         internal void Activate() { Active = true; OnActivated(); Activated?.Invoke(this, EventArgs.Empty); }
@@ -101,8 +100,7 @@ namespace DevExpress.ExpressApp
             if (v != null && v.Fits(TargetObjectType, TargetViewType, TargetViewId, null)) Activate();
         }
 
-        internal void OnViewControlsCreated() { OnViewControlsCreatedCore(); ViewControlsCreated?.Invoke(this, EventArgs.Empty); }
-        protected virtual void OnViewControlsCreatedCore() { }
+        internal void OnViewControlsCreated() { ViewControlsCreated?.Invoke(this, EventArgs.Empty); }
     }
 
     public class WindowController : Controller
@@ -112,10 +110,7 @@ namespace DevExpress.ExpressApp
         internal new void Activate() { if (TargetWindowType == WindowType.Any || TargetWindowType == Frame.Type) base.Activate(); }
     }
 
-    public class ActionList : List<ActionBase>
-    {
-        public ActionBase this[string id] => this.FirstOrDefault(a => a.Id == id);
-    }
+    public class ActionList : List<ActionBase> { }
 }
 
 namespace DevExpress.ExpressApp.Actions
@@ -144,8 +139,7 @@ namespace DevExpress.ExpressApp.Actions
 
     public class SimpleActionExecuteEventArgs : EventArgs
     {
-        internal SimpleActionExecuteEventArgs(ActionBase action, View view) { Action = action; CurrentObject = view?.CurrentObject; SelectedObjects = view?.SelectedObjects ?? new ArrayList(); }
-        public ActionBase Action { get; }
+        internal SimpleActionExecuteEventArgs(View view) { CurrentObject = view?.CurrentObject; SelectedObjects = view?.SelectedObjects ?? new ArrayList(); }
         public object CurrentObject { get; }
         public IList SelectedObjects { get; }
     }
@@ -155,7 +149,7 @@ namespace DevExpress.ExpressApp.Actions
         public SimpleAction(IContainer container) : base(container) { }
         public SimpleAction(Controller owner, string id, string category) : base(null) { Id = id; Category = category; Caption = id; owner.Actions.Add(this); Controller = owner; }
         public event SimpleActionExecuteEventHandler Execute;
-        public void DoExecute() => Execute?.Invoke(this, new SimpleActionExecuteEventArgs(this, View));
+        public void DoExecute() => Execute?.Invoke(this, new SimpleActionExecuteEventArgs(View));
     }
 
     public class ChoiceActionItem

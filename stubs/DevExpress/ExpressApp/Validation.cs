@@ -63,8 +63,7 @@ namespace DevExpress.Persistent.Validation
 
     public class ValidationException : UserFriendlyException
     {
-        internal ValidationException(IList<string> messages) : base(new Exception(string.Join(Environment.NewLine, messages))) { Messages = messages; }
-        public IList<string> Messages { get; }
+        internal ValidationException(IList<string> messages) : base(new Exception(string.Join(Environment.NewLine, messages))) { }
     }
 
     internal static class Validator

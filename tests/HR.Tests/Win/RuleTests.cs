@@ -36,7 +36,7 @@ namespace HR.Tests.Win
         IList<string> Save()
         {
             try { w.Run("Save"); return new string[0]; }
-            catch (ValidationException e) { return e.Messages; }
+            catch (ValidationException e) { return e.Message.Split(new[] { Environment.NewLine }, StringSplitOptions.None); }
         }
 
         IList<string> SaveNew<T>(Action<T> fill) where T : class
