@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.ExpressApp;
 using DevExpress.Persistent.Validation;
@@ -35,13 +36,20 @@ namespace HR.Tests.Win
         IList<string> Save()
         {
             try { w.Run("Save"); return new string[0]; }
-            catch (ValidationException e) { return e.Messages; }
+            catch (ValidationException e) { return e.Message.Split(new[] { Environment.NewLine }, StringSplitOptions.None); }
         }
 
         IList<string> SaveNew<T>(Action<T> fill) where T : class
         {
             fill(New<T>());
             return Save();
+        }
+
+        // A click in a date editor's check box: Mono's DateTimePicker toggles Checked on the MouseDown.
+        static void Tick(Control date)
+        {
+            foreach (var m in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(date, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 8, date.Height / 2, 0) });
         }
 
         static string[] Choices(Control editor)
@@ -63,27 +71,30 @@ namespace HR.Tests.Win
         [Fact]
         public void ALookupIsCreatedEditedAndDeletedThroughItsList()
         {
-            New<Minzu>();
-            Editor("Name").Text = "汉";
+            New<DocCategory>();
+            Editor("Name").Text = "合同";
             Assert.Empty(Save());
-            Editor("Name").Text = "汉族";
+            Editor("Name").Text = "劳动合同";
             Assert.Empty(Save());
             w.Run("NavigateBack");
             var list = (ListView)w.Main.View;
-            var m = Assert.IsType<Minzu>(Assert.Single(list.CollectionSource.List));
-            Assert.Equal("汉族", m.Name);
+            var m = Assert.IsType<DocCategory>(Assert.Single(list.CollectionSource.List));
+            Assert.Equal("劳动合同", m.Name);
             w.Run("Delete", m);
             Assert.Empty(list.CollectionSource.List);
-            Assert.Null(w.Os().FindObject<Minzu>(null));
+            Assert.Null(w.Os().FindObject<DocCategory>(null));
         }
 
         [Fact]
         public void SavingIsStoppedByTheRulesMessages()
         {
-            Assert.Equal(new[] { "请选择员工" }, SaveNew<Hetong>(h => { }));
+            Assert.Equal(new[] { "请选择员工", "请输入合同开始日期" }, SaveNew<Hetong>(h => Tick(Editor("KaishiRiqi"))));
             Assert.Equal(new[] { "请选择部门" }, SaveNew<Zhiwei>(z => z.Name = "会计"));
             Assert.Empty(SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
             Assert.Equal(new[] { "已存在相同考勤账号，请修改" }, SaveNew<Yuangong>(y => y.KaoqinZhanghao = "001"));
+            New<Yuangong>().KaoqinZhanghao = "001";
+            Descendants(Editor("JiangliMX")).OfType<Button>().First(b => b.Text == "新建").PerformClick();
+            Assert.Equal(new[] { "已存在相同考勤账号，请修改" }, Save());
             Assert.Empty(SaveNew<Yuangong>(y => { }));
             Assert.Empty(SaveNew<Yuangong>(y => { }));
 
@@ -103,6 +114,19 @@ namespace HR.Tests.Win
             var y1 = w.Os().FindObject<Yuangong>(DevExpress.Data.Filtering.CriteriaOperator.Parse("KaoqinZhanghao = '001'"));
             Assert.Empty(SaveNew<GongziZhangtao>(g => g.Yuangong = View.ObjectSpace.GetObject(y1)));
             Assert.Equal(new[] { "一个员工仅可以创建一个工资账套" }, SaveNew<GongziZhangtao>(g => g.Yuangong = View.ObjectSpace.GetObject(y1)));
+        }
+
+        [Fact]
+        public void ATickedContractEndIsStoredAndCopiedToItsTerminationDate()
+        {
+            var os = w.Os();
+            var y = Yg(os, "甲");
+            os.CommitChanges();
+            New<Hetong>().Yuangong = View.ObjectSpace.GetObject(y);
+            Tick(Editor("JieshuRiqi"));
+            Assert.Empty(Save());
+            var h = w.Os().FindObject<Hetong>(null);
+            Assert.Equal(new[] { DateTime.Today, DateTime.Today }, new[] { h.JieshuRiqi.Date, h.ZhongzhiRiqi.Date });
         }
 
         [Fact]
@@ -133,6 +157,9 @@ namespace HR.Tests.Win
             Assert.False(Editable("JiabanLeixing") || Editable("JiabanGongshibi"));
             ((CheckBox)Editor("IsJiaban")).Checked = true;
             Assert.True(Editable("JiabanLeixing") && Editable("JiabanGongshibi"));
+
+            New<DiaogangDiaozhi>();
+            Assert.False(Editable("YuanBumen"));
         }
 
         [Fact]
