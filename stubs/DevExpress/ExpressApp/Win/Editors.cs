@@ -74,10 +74,13 @@ namespace DevExpress.ExpressApp.Editors
                 try { v = s == "" ? null : Member.PropertyType == typeof(TimeSpan) ? TimeSpan.Parse(s) : Convert.ChangeType(s, Nullable.GetUnderlyingType(Member.PropertyType) ?? Member.PropertyType); } catch (Exception) { return; }
             if (v == null && Member.PropertyType.IsValueType && Nullable.GetUnderlyingType(Member.PropertyType) == null) v = Activator.CreateInstance(Member.PropertyType);
             if (Equals(v, PropertyValue)) return;
-            try { Member.SetValue(CurrentObject, v, null); View.ObjectSpace.Session.Changed((BaseObject)CurrentObject); }
+            try { Write(v); }
             catch (TargetInvocationException ex) { View.Application.HandleException(ex.InnerException); ReadValue(); return; }
             View.OnValueWritten(this);
         }
+
+        // Sets the member and marks the object modified in the view's object space, so field-backed members are saved too.
+        internal void Write(object v) { Member.SetValue(CurrentObject, v, null); View.ObjectSpace.Session.Changed((BaseObject)CurrentObject); }
     }
 
     internal class Choice
@@ -140,7 +143,7 @@ namespace DevExpress.ExpressApp.Editors
             using (var d = new OpenFileDialog())
                 if (d.ShowDialog() == DialogResult.OK)
                 {
-                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Member.SetValue(CurrentObject, f, null); View.ObjectSpace.Session.Changed((BaseObject)CurrentObject); }
+                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Write(f); }
                     f.FileName = Path.GetFileName(d.FileName);
                     f.Content = File.ReadAllBytes(d.FileName);
                     ReadValue();
