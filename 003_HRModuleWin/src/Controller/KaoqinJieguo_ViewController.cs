@@ -246,11 +246,8 @@ AND ((DiaobanTiaoxiuItem.YuanRiqi >= ? AND DiaobanTiaoxiuItem.YuanRiqi < ?) OR (
 
             //获取员工请假记录
             XPCollection<Qingjia> ownerQingjias = new XPCollection<Qingjia>(os.Session, CriteriaOperator.Parse(@"Yuangong = ? AND Shenheren IS NOT NULL AND 
-(
- (KaishiShijian >= ? AND KaishiShijian < ?)
- OR (JieshuShijian >= ? AND JieshuShijian < ?)
-)
-", yg, beginDate.Date, endDate.Date.AddDays(1), beginDate, endDate.Date.AddDays(1)), new SortProperty("KaishiShijian", DevExpress.Xpo.DB.SortingDirection.Ascending));
+KaishiShijian < ? AND JieshuShijian >= ?
+", yg, endDate.Date.AddDays(1), beginDate.Date), new SortProperty("KaishiShijian", DevExpress.Xpo.DB.SortingDirection.Ascending));
             // The loop below depends on this order: one day's segments must be consecutive so that
             // a change of GongzuoRi starts a new KaoqinJieguo, and within a day they follow shift
             // start time.

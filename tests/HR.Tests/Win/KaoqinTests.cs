@@ -179,6 +179,19 @@ namespace HR.Tests.Win
         }
 
         [Fact]
+        public void ADayInsideALongerLeaveIsAWholeDayLeaveOnItsOwn()
+        {
+            var y = Yg("甲");
+            Shift(y, D.AddDays(1));
+            Leave(y, D.AddHours(8), D.AddDays(2).AddHours(17));
+            Calc(D.AddDays(1), D.AddDays(1));
+            var i = Items(y).Single();
+            Assert.True(i.IsQuanQingjia);
+            Assert.Equal(480m, i.QingjiaFenzhong);
+            Assert.False(i.IsKuanggong);
+        }
+
+        [Fact]
         public void SeveralLeavesInASegmentAddUp()
         {
             var y = Yg("甲");
