@@ -27,8 +27,10 @@ namespace DevExpress.Persistent.BaseImpl
 
         public virtual void AfterConstruction() { }
         protected virtual void OnSaving() { }
+        protected virtual void OnSaved() { }
         protected virtual void OnDeleting() { }
         internal void DoSaving() => OnSaving();
+        internal void DoSaved() => OnSaved();
         internal void DoDeleting() => OnDeleting();
 
         protected T GetPropertyValue<T>(string propertyName) =>

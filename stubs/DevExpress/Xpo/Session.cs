@@ -180,6 +180,8 @@ namespace DevExpress.Xpo
             Version++;
         }
 
+        public bool IsNewObject(object o) => o is BaseObject b && news.Contains(b);
+
         internal IEnumerable<BaseObject> Pending => news.Concat(dirty).Distinct().Where(o => !deleted.Contains(o) && XpoMetadata.IsPersistent(o.GetType()));
         internal bool IsDeleted(object o) => o is BaseObject b && deleted.Contains(b);
 
@@ -271,11 +273,11 @@ namespace DevExpress.Xpo
                 map[o.Oid] = o;
                 Layer.Rows[o.Oid] = loadedFrom[o] = row;
             }
+            foreach (var o in saved) o.DoSaved();
             news.Clear();
             dirty.Clear();
             deleted.Clear();
             Layer.Write();
-            foreach (var o in saved) Load(o, loadedFrom[o]);
             Version++;
         }
 

@@ -10,12 +10,15 @@ using DevExpress.Persistent.BaseImpl;
 
 namespace DevExpress.Xpo
 {
+    public enum PersistentCriteriaEvaluationBehavior { BeforeTransaction, InTransaction }
+
     public partial class XPCollection<T> : IBindingList, IList<T>
     {
         readonly Session session;
         readonly CriteriaOperator criteria;
         readonly object owner;
         readonly PropertyInfo link;
+        readonly bool inTransaction;
         List<T> list;
         int version = -1;
         SortingCollection sorting;
@@ -27,6 +30,12 @@ namespace DevExpress.Xpo
             this.session = session;
             this.criteria = criteria;
             if (sortProperties.Length > 0) Sorting = new SortingCollection(sortProperties);
+        }
+
+        // InTransaction: the session's new objects that fit the criteria are taken too.
+        public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria) : this(session, criteria)
+        {
+            inTransaction = behavior == PersistentCriteriaEvaluationBehavior.InTransaction;
         }
 
         internal XPCollection(Session session, BaseObject owner, string name) : this(session)
@@ -65,7 +74,7 @@ namespace DevExpress.Xpo
                 }
                 else
                 {
-                    if (list == null) list = Sorted(LoadingEnabled ? session.Query(typeof(T), criteria) : new List<object>());
+                    if (list == null) list = Sorted(LoadingEnabled ? session.Query(typeof(T), criteria, inTransaction) : new List<object>());
                     list.RemoveAll(o => session.IsDeleted(o));
                 }
                 return list;
