@@ -4,8 +4,8 @@ using System.Security.Cryptography;
 
 namespace HR.Module{
         public class SecurityHelper
-        {              //3Des加密的key
-            private static String Encrypt3DESKey = "CHANGE_ME_24_BYTE_KEY_00";
+        {              //3Des加密的key: the setting Encrypt3DESKey of the program's config, not a value in the code
+            private static String Encrypt3DESKey = System.Configuration.ConfigurationManager.AppSettings["Encrypt3DESKey"];
             /// <summary>
             /// 3重DES加密字符串
             /// </summary>
@@ -15,7 +15,7 @@ namespace HR.Module{
                 dc.Key = Encoding.ASCII.GetBytes(Encrypt3DESKey);
                 dc.Mode = CipherMode.ECB;
                 ICryptoTransform ict = dc.CreateEncryptor();
-                byte[] strBye = Encoding.ASCII.GetBytes(str??"");
+                byte[] strBye = Encoding.UTF8.GetBytes(str??"");
                 return Convert.ToBase64String(ict.TransformFinalBlock(strBye, 0, strBye.Length));
             }
             /// <summary>
@@ -32,7 +32,7 @@ namespace HR.Module{
                 try
                 {
                     byte[] strBye = Convert.FromBase64String(str);
-                    strValue = Encoding.ASCII.GetString(ict.TransformFinalBlock(strBye, 0, strBye.Length));
+                    strValue = Encoding.UTF8.GetString(ict.TransformFinalBlock(strBye, 0, strBye.Length));
                 }
                 catch { }
                 return strValue;

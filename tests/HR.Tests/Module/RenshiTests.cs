@@ -183,6 +183,7 @@ namespace HR.Tests.Module
             string e = SecurityHelper.Encrypt3DES("abc123");
             Assert.NotEqual("abc123", e);
             Assert.Equal("abc123", SecurityHelper.Decrypt3DES(e));
+            Assert.Equal("考勤密码abc", SecurityHelper.Decrypt3DES(SecurityHelper.Encrypt3DES("考勤密码abc")));
             Assert.Equal("", SecurityHelper.Decrypt3DES("not base64!"));
             Assert.Equal("", SecurityHelper.Decrypt3DES(null));
         }
