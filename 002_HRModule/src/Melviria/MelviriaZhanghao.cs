@@ -35,6 +35,14 @@ namespace HR.Module.Melviria
             base.OnSaving();
         }
 
+        protected override void OnSaved()
+        {
+            base.OnSaved();
+            // The object goes back to the plain text, as loading gives it, so the view shows it
+            // and a second save doesn't encrypt the encrypted form again.
+            SetPropertyValue("Password", SecurityHelper.Decrypt3DES(Password));
+        }
+
         /// <summary>
         /// 俊才账户
         /// </summary>

@@ -31,6 +31,12 @@ namespace HR.Module.Renshi {
             base.OnSaving();
         }
 
+        protected override void OnSaved() {
+            base.OnSaved();
+            // Back to the plain text that loading gives, so a second save doesn't encrypt it again.
+            SetPropertyValue<string>("KaoqinMima", SecurityHelper.Decrypt3DES(KaoqinMima));
+        }
+
         [CustomAttribute("Caption", "姓名")]
         public string Name {
             get {

@@ -148,6 +148,19 @@ namespace HR.Tests.Module
             var os2 = Start("hr.xml");
             Assert.Equal("kq-123", os2.FindObject<Yuangong>(null).KaoqinMima);
             Assert.Equal("site-456", MelviriaZhanghao.GetMelviriaZhanghao(os2).Password);
+
+            // Saved again in the same object space, they stay plain there and are encrypted once.
+            var y = os2.FindObject<Yuangong>(null);
+            var z = MelviriaZhanghao.GetMelviriaZhanghao(os2);
+            y.Name = "甲"; z.Login = "hr";
+            os2.CommitChanges();
+            Assert.Equal("kq-123", y.KaoqinMima);
+            Assert.Equal("site-456", z.Password);
+            y.Name = "乙"; z.Login = "hr2";
+            os2.CommitChanges();
+            var os3 = Start("hr.xml");
+            Assert.Equal("kq-123", os3.FindObject<Yuangong>(null).KaoqinMima);
+            Assert.Equal("site-456", MelviriaZhanghao.GetMelviriaZhanghao(os3).Password);
         }
 
         [Fact]
