@@ -48,6 +48,7 @@ namespace HR.Module.Info
             set
             {
                 _Name = value;
+                OnChanged("Name");
             }
         }
 

@@ -165,7 +165,7 @@ namespace HR.Module.Renshi
        public FileData DocData
        {
            get { return _DocData; }
-           set { _DocData = value; }
+           set { _DocData = value; OnChanged("DocData"); }
        }
 
     }

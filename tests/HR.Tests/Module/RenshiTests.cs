@@ -75,6 +75,12 @@ namespace HR.Tests.Module
             os3.Delete(os3.FindObject<DocCategory>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Name = '其他'")));
             os3.CommitChanges();
             Assert.Equal(1, Space().GetObjectsCount(typeof(DocCategory), null));
+
+            // A rename alone is saved.
+            var os4 = Space();
+            os4.GetObject(sys).Name = "聘用合同";
+            os4.CommitChanges();
+            Assert.Equal("聘用合同", Space().GetObjectByKey<DocCategory>(sys.Oid).Name);
         }
 
         [Fact]
