@@ -31,6 +31,13 @@ namespace HR.Module.Renshi
        {
            base.OnSaving();
 
+           // A contract saved from another view, or by another user, since this one was numbered
+           // may hold its number: it takes the next free one.
+           if (Session.IsNewObject(this) && Session.FindObject<Hetong>(CriteriaOperator.Parse("NO = ?", NO)) != null)
+           {
+               NO = GetNextNumber();
+           }
+
            if (GengxinYuangong && this.Yuangong != null)
            {
                this.Yuangong.HetongKaishi = KaishiRiqi;
@@ -49,6 +56,11 @@ namespace HR.Module.Renshi
            var likeStr = pre + day + "%";
 
            var maxNO = string.Concat(Session.Evaluate<Hetong>(CriteriaOperator.Parse("Max([NO])"), CriteriaOperator.Parse("[NO] LIKE ?", likeStr)));
+           // Contracts of this unit of work that aren't saved yet hold their numbers too.
+           foreach (Hetong hetong in new XPCollection<Hetong>(PersistentCriteriaEvaluationBehavior.InTransaction, Session, CriteriaOperator.Parse("[NO] LIKE ?", likeStr)))
+           {
+               if (string.CompareOrdinal(hetong.NO, maxNO) > 0) maxNO = hetong.NO;
+           }
 
            if (maxNO == "")
            {

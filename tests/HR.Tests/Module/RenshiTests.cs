@@ -32,6 +32,15 @@ namespace HR.Tests.Module
             Assert.Equal(new DateTime(2026, 1, 1), y.HetongKaishi);
             Assert.Equal(new DateTime(2028, 12, 31), y.HetongZhongzhi);
             Assert.Equal("HT" + day + "0002", Space().CreateObject<Hetong>().NO);
+
+            // Two new in one unit of work, and one of another view saved after them.
+            ObjectSpace os2 = Space(), os3 = Space();
+            var other = os3.CreateObject<Hetong>();
+            Assert.Equal("HT" + day + "0002", os2.CreateObject<Hetong>().NO);
+            Assert.Equal("HT" + day + "0003", os2.CreateObject<Hetong>().NO);
+            os2.CommitChanges();
+            os3.CommitChanges();
+            Assert.Equal("HT" + day + "0004", other.NO);
         }
 
         [Fact]
