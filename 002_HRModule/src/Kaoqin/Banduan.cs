@@ -88,7 +88,7 @@ namespace HR.Module.Kaoqin
         // A time of day kept as a TimeSpan; the mask takes hours and minutes. An unset value is
         // 00:00.
         [DevExpress.Xpo.CustomAttribute("Caption", "上班时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan ShangbanShijian
         {
@@ -103,7 +103,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "下班时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan XiabanShijian
         {
@@ -118,7 +118,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "开始签到时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan KaishiQiandaoShijian
         {
@@ -133,7 +133,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "结束签到时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan JieshuQiandaoShijian
         {
@@ -148,7 +148,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "开始签退时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan KaishiQiantuiShijian
         {
@@ -163,7 +163,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "结束签退时间")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan JieshuQiantuiShijian
         {
@@ -312,7 +312,7 @@ namespace HR.Module.Kaoqin
 
         // 00:00, also the value of an unset TimeSpan, means no break in the save rules.
         [DevExpress.Xpo.CustomAttribute("Caption", "中间休息开始")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan QijianXiuxiKaishi
         {
@@ -327,7 +327,7 @@ namespace HR.Module.Kaoqin
         }
 
         [DevExpress.Xpo.CustomAttribute("Caption", "中间休息结束")]
-        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [DevExpress.Xpo.CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [DevExpress.Xpo.CustomAttribute("EditMask", "00:00")]
         public TimeSpan QijianXiuxiJieshu
         {

@@ -54,7 +54,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "下班时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public TimeSpan XiabanShijian
         {
             get { return GetPropertyValue<TimeSpan>("XiabanShijian"); }
@@ -63,7 +63,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "开始签到时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan KaishiQiandaoShijian
         {
             get { return GetPropertyValue<TimeSpan>("KaishiQiandaoShijian"); }
@@ -72,7 +72,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "结束签到时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan JieshuQiandaoShijian
         {
             get { return GetPropertyValue<TimeSpan>("JieshuQiandaoShijian"); }
@@ -81,7 +81,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "开始签退时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan KaishiQiantuiShijian
         {
             get { return GetPropertyValue<TimeSpan>("KaishiQiantuiShijian"); }
@@ -90,7 +90,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "结束签退时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan JieshuQiantuiShijian
         {
             get { return GetPropertyValue<TimeSpan>("JieshuQiantuiShijian"); }
@@ -165,7 +165,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "中间休息开始")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan QijianXiuxiKaishi
         {
             get { return GetPropertyValue<TimeSpan>("QijianXiuxiKaishi"); }
@@ -174,7 +174,7 @@ namespace HR.Module.Kaoqin
 
         [CustomAttribute("Caption", "中间休息结束")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public System.TimeSpan QijianXiuxiJieshu
         {
             get { return GetPropertyValue<TimeSpan>("QijianXiuxiJieshu"); }

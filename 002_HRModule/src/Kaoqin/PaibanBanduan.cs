@@ -52,7 +52,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "上班时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan ShangbanShijian
         {
@@ -61,7 +61,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "下班时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan XiabanShijian
         {
@@ -74,7 +74,7 @@ namespace HR.Module.Kaoqin
         /// XiabanShijian.
         /// </summary>
         [CustomAttribute("Caption", "开始签到时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan KaishiQiandaoShijian
         {
@@ -83,7 +83,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "结束签到时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan JieshuQiandaoShijian
         {
@@ -92,7 +92,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "开始签退时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan KaishiQiantuiShijian
         {
@@ -101,7 +101,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "结束签退时间")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan JieshuQiantuiShijian
         {
@@ -207,7 +207,7 @@ namespace HR.Module.Kaoqin
         /// A value of 00:00 means no break and exempts the break rules.
         /// </summary>
         [CustomAttribute("Caption", "中间休息开始")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan QijianXiuxiKaishi
         {
@@ -216,7 +216,7 @@ namespace HR.Module.Kaoqin
         }
 
         [CustomAttribute("Caption", "中间休息结束")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         [CustomAttribute("EditMask", "00:00")]
         public TimeSpan QijianXiuxiJieshu
         {
