@@ -263,12 +263,12 @@ namespace HR.Module.Kaoqin
                 {
                     // A newly picked type copies its Gongshibi into the ratio, e.g. a type with
                     // 1.5 sets JiabanGongshibi to 1.5, which the user can still edit afterwards.
-                    // Assigning null sets the ratio to 0.
+                    // Assigning null sets the ratio to 0, and the same type again keeps it.
                     if (value != JiabanLeixing && value!=null)
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", value.Gongshibi);
                     }
-                    else
+                    else if (value == null)
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", 0);
                     }

@@ -40,12 +40,22 @@ namespace HR.Module.Kaoqin
         public DiaobanTiaoxiuItem DiaobanTiaoxiuItem
         {
             get { return GetPropertyValue<DiaobanTiaoxiuItem>("DiaobanTiaoxiuItem"); }
-            set { SetPropertyValue<DiaobanTiaoxiuItem>("DiaobanTiaoxiuItem", value); }
+            set
+            {
+                SetPropertyValue<DiaobanTiaoxiuItem>("DiaobanTiaoxiuItem", value);
+                // A new segment gets its item when it is added to the item's list, after
+                // AfterConstruction, so the employee's automatic punching is taken here.
+                if (!IsLoading && value != null && value.DiaobanTiaoxiu != null && value.DiaobanTiaoxiu.Yuangong != null && value.DiaobanTiaoxiu.Yuangong.ZidongQianka)
+                {
+                    ZidongQiandao = true;
+                    ZidongQiantui = true;
+                }
+            }
         }
 
         [CustomAttribute("Caption", "上班时间")]
         [CustomAttribute("EditMask", "00:00")]
-        [CustomAttribute("DisplayFormat", "{0:HH:MM}")]
+        [CustomAttribute("DisplayFormat", "{0:hh\\:mm}")]
         public TimeSpan ShangbanShijian
         {
             get { return GetPropertyValue<TimeSpan>("ShangbanShijian"); }
@@ -144,7 +154,7 @@ namespace HR.Module.Kaoqin
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", value.Gongshibi);
                     }
-                    else
+                    else if (value == null)
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", 0);
                     }

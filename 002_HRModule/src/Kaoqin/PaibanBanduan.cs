@@ -166,12 +166,12 @@ namespace HR.Module.Kaoqin
                 if (!IsLoading)
                 {
                     // A different non-null type copies its Gongshibi, so a type with Gongshibi 1.5
-                    // sets the ratio to 1.5. Any other assignment sets the ratio to 0.
+                    // sets the ratio to 1.5. Null sets it to 0; the same type again keeps it.
                     if (value != this.JiabanLeixing && value != null)
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", (decimal)value.Gongshibi);
                     }
-                    else
+                    else if (value == null)
                     {
                         SetPropertyValue<decimal>("JiabanGongshibi", 0);
                     }

@@ -21,6 +21,9 @@ namespace HR.Tests.Module
             b.IsJiabanBanduan = true;
             b.JiabanLeixing = t;
             Assert.Equal(1.5m, b.JiabanGongshibi);
+            b.JiabanGongshibi = 2m;
+            b.JiabanLeixing = t;
+            Assert.Equal(2m, b.JiabanGongshibi);
             b.IsJiabanBanduan = false;
             Assert.Null(b.JiabanLeixing);
             Assert.Equal(0m, b.JiabanGongshibi);
@@ -29,6 +32,9 @@ namespace HR.Tests.Module
             p.IsJiaban = true;
             p.JiabanLeixing = t;
             Assert.Equal(1.5m, p.JiabanGongshibi);
+            p.JiabanGongshibi = 2m;
+            p.JiabanLeixing = t;
+            Assert.Equal(2m, p.JiabanGongshibi);
             p.IsJiaban = false;
             Assert.Null(p.JiabanLeixing);
             Assert.Equal(0m, p.JiabanGongshibi);
@@ -37,9 +43,27 @@ namespace HR.Tests.Module
             d.IsJiaban = true;
             d.JiabanLeixing = t;
             Assert.Equal(1.5m, d.JiabanGongshibi);
+            d.JiabanGongshibi = 2m;
+            d.JiabanLeixing = t;
+            Assert.Equal(2m, d.JiabanGongshibi);
             d.IsJiaban = false;
             Assert.Null(d.JiabanLeixing);
             Assert.Equal(0m, d.JiabanGongshibi);
+        }
+
+        [Fact]
+        public void A_new_swap_segment_punches_automatically_for_an_employee_who_does()
+        {
+            var os = Start();
+            var slip = os.CreateObject<DiaobanTiaoxiu>();
+            slip.Yuangong = os.CreateObject<Yuangong>();
+            slip.Yuangong.ZidongQianka = true;
+            var item = os.CreateObject<DiaobanTiaoxiuItem>();
+            slip.ItemMX.Add(item);
+            var s = os.CreateObject<DiaobanTiaoxiuBanduan>();
+            item.DiaobanTiaoxiuBanduans.Add(s);
+            Assert.True(s.ZidongQiandao);
+            Assert.True(s.ZidongQiantui);
         }
 
         [Fact]
