@@ -78,9 +78,10 @@ namespace HR.Module.Xinchou
                 if (!IsLoading)
                 {
                     // Builds "not oid in ('{id1}','{id2}')", which excludes every employee that
-                    // already has an account.
+                    // already has an account. With no accounts there is no list, and every
+                    // employee is offered.
                     string noids = GetNoGongziZhangtaoYuangongIds(Session);
-                    return new XPCollection<Yuangong>(Session, CriteriaOperator.Parse("not oid in (" + noids + ")"));
+                    return new XPCollection<Yuangong>(Session, noids == "" ? null : CriteriaOperator.Parse("not oid in (" + noids + ")"));
                 }
                 else
                     return null;
