@@ -124,10 +124,11 @@ namespace HR.Module
 
         public static void FabuZhaopin(ObjectSpace os)
         {
+            // CreateUserServiceDal first refuses a missing or incomplete account with its message.
+            int memId = CreateUserServiceDal(os).GetMemID();
             MelviriaZhanghao melviria = GetMelviriaZhanghao(os);
             string username = melviria.Login;
             string password = melviria.Password;
-            int memId = CreateUserServiceDal(os).GetMemID();
 
             FabuZhaopin(username, password, memId, 1, -1);
         }
@@ -152,10 +153,11 @@ namespace HR.Module
 
         public static void OpenMelviriaJianliDetailWebLink(ObjectSpace os, MelviriaJianli jl)
         {
+            // CreateUserServiceDal first refuses a missing or incomplete account with its message.
+            int memId = CreateUserServiceDal(os).GetMemID();
             MelviriaZhanghao melviria = GetMelviriaZhanghao(os);
             string username = melviria.Login;
             string password = melviria.Password;
-            int memId = CreateUserServiceDal(os).GetMemID();
 
             OpenMelviriaJianliDetailWebLink(username, password, memId, jl.JianliID, (int)jl.Leixing, jl.Zhiwei, jl.JianliKu);
         }
