@@ -55,7 +55,7 @@ namespace HR.Module.Win.Controller
                     bool isLoggedIn = MelviriaHelper.IsLoggedIn(os);
                     if (!isLoggedIn)
                     {
-                        MelviriaHelper.Login(os);
+                        isLoggedIn = MelviriaHelper.Login(os) == 1;
                     }
                     if (isLoggedIn)
                     {
