@@ -820,7 +820,8 @@ SELECT Max([NO]) FROM Qingjia WHERE [NO] LIKE '" + likeStr + "'";
                     }
                     catch
                     {
-                        dt = DateTime.MinValue;
+                        // This machine's time, as on Access: the minimum date can't go back 7 days.
+                        dt = DateTime.Now;
                     }
                     break;
             }
