@@ -362,6 +362,13 @@ KaishiShijian < ? AND JieshuShijian >= ?
                 // as the shift end.
                 DateTime qijianXiuxiJieshu = jisuanBanduan.QijianXiuxiJieshu < jisuanBanduan.QijianXiuxiKaishi ? new DateTime(lastGongzuori.Year, lastGongzuori.Month, lastGongzuori.Day, jisuanBanduan.QijianXiuxiJieshu.Hours, jisuanBanduan.QijianXiuxiJieshu.Minutes, 0).AddDays(1) : new DateTime(lastGongzuori.Year, lastGongzuori.Month, lastGongzuori.Day, jisuanBanduan.QijianXiuxiJieshu.Hours, jisuanBanduan.QijianXiuxiJieshu.Minutes, 0);
                 DateTime qijianXiuxiKaishi = new DateTime(lastGongzuori.Year, lastGongzuori.Month, lastGongzuori.Day, jisuanBanduan.QijianXiuxiKaishi.Hours, jisuanBanduan.QijianXiuxiKaishi.Minutes, 0);
+                // On an overnight shift a break earlier than the shift start lies after midnight,
+                // so 22:00–06:00 with a break 02:00–03:00 rests on the next day.
+                if (jisuanBanduan.IsKuatian && qijianXiuxiKaishi < shangbanDateTime)
+                {
+                    qijianXiuxiKaishi = qijianXiuxiKaishi.AddDays(1);
+                    qijianXiuxiJieshu = qijianXiuxiJieshu.AddDays(1);
+                }
 
                 DateTime qiandaoDateTime = new DateTime(lastGongzuori.Year, lastGongzuori.Month, lastGongzuori.Day, kaoqinJieguoItem.QiandaoShijian.Hours, kaoqinJieguoItem.QiandaoShijian.Minutes, 0);
                 DateTime qiantuiDateTime = new DateTime(lastGongzuori.Year, lastGongzuori.Month, lastGongzuori.Day, kaoqinJieguoItem.QiantuiShijian.Hours, kaoqinJieguoItem.QiantuiShijian.Minutes, 0);
@@ -458,7 +465,8 @@ KaishiShijian < ? AND JieshuShijian >= ?
                     TimeSpan ts = GetPaichuXiuxiShijian(qijianXiuxiKaishi, qijianXiuxiJieshu, qiantuiDateTime, xiabanDateTime);
                     kaoqinJieguoItem.ZaotuiFenzhong = ts.TotalMinutes > 0 ? (decimal)ts.TotalMinutes : 0;
                 }
-                if (kaoqinJieguoItem.IsJiaban && qiantuiDateTime>DateTime.MinValue && qiandaoDateTime > DateTime.MinValue)
+                // Overtime needs both punches: a missing one is TimeSpan.Zero, as in the anomaly test below.
+                if (kaoqinJieguoItem.IsJiaban && kaoqinJieguoItem.QiantuiShijian != TimeSpan.Zero && kaoqinJieguoItem.QiandaoShijian != TimeSpan.Zero)
                 {
                     TimeSpan ts = GetPaichuXiuxiShijian(qijianXiuxiKaishi, qijianXiuxiJieshu, qiandaoDateTime, qiantuiDateTime);
                     // Overtime is the worked span minus the break, minus the leave minutes and
@@ -691,7 +699,10 @@ KaishiShijian < ? AND JieshuShijian >= ?
                         qiankaJilu.Save();
                         os.CommitChanges();
                     }
-                    if (item.ZidongQiantui && !IsExistsSameZidongQianka(zidongQiankaJilus, date.Date, item.XiabanShijian))
+                    // An overnight shift's automatic clock-out lies on the next day, among that day's
+                    // automatic punches.
+                    IList<QiankaJilu> qiantuiJilus = item.IsKuatian ? os.GetObjects<QiankaJilu>(CriteriaOperator.Parse("Yuangong = ? AND QiankaShijian >= ? AND QiankaShijian < ? AND IsZidongQianka = true", os.GetObject<Yuangong>(yg), date.Date.AddDays(1), date.Date.AddDays(2))) : zidongQiankaJilus;
+                    if (item.ZidongQiantui && !IsExistsSameZidongQianka(qiantuiJilus, item.IsKuatian ? date.Date.AddDays(1) : date.Date, item.XiabanShijian))
                     {
                         QiankaJilu qiankaJilu = os.CreateObject<QiankaJilu>();
                         qiankaJilu.Yuangong = os.GetObject<Yuangong>(yg);
@@ -716,6 +727,16 @@ KaishiShijian < ? AND JieshuShijian >= ?
             // punch matched. If none matched, all existing automatic punches for the day stay.
             if (doNotDeleteZidongQiankas.Count > 0)
             {
+                // The day before's overnight shifts clock out on this day: their automatic
+                // clock-outs are kept too.
+                foreach (PaibanBanduan banduan in os.GetObjects<PaibanBanduan>(CriteriaOperator.Parse("Paiban.Yuangong = ? AND Paiban.Gongzuori >= ? AND Paiban.Gongzuori < ? AND IsKuatian = true AND ZidongQiantui = true", os.GetObject<Yuangong>(yg), date.Date.AddDays(-1), date.Date)))
+                {
+                    IsExistsSameZidongQianka(zidongQiankaJilus, date.Date, banduan.XiabanShijian);
+                }
+                foreach (DiaobanTiaoxiuBanduan banduan in os.GetObjects<DiaobanTiaoxiuBanduan>(CriteriaOperator.Parse("DiaobanTiaoxiuItem.DiaobanTiaoxiu.Yuangong = ? AND DiaobanTiaoxiuItem.XinRiqi >= ? AND DiaobanTiaoxiuItem.XinRiqi < ? AND IsKuatian = true AND ZidongQiantui = true", os.GetObject<Yuangong>(yg), date.Date.AddDays(-1), date.Date)))
+                {
+                    IsExistsSameZidongQianka(zidongQiankaJilus, date.Date, banduan.XiabanShijian);
+                }
                 for (int i = zidongQiankaJilus.Count - 1; i >= 0; i--)
                 {
                     bool needToDelete = true;

@@ -95,6 +95,8 @@ namespace HR.Tests.Win
             w.Run("JisuanKaoqinJieguo_SimpleAction");
         }
 
+        DateTime[] AutoPunches() => w.Os().GetObjects<QiankaJilu>(CriteriaOperator.Parse("IsZidongQianka = true")).Select(q => q.QiankaShijian).OrderBy(t => t).ToArray();
+
         KaoqinJieguoItem[] Items(Yuangong y) => w.Os().GetObjects<KaoqinJieguoItem>(CriteriaOperator.Parse("KaoqinJieguo.Yuangong = ?", y))
             .OrderBy(i => i.KaoqinJieguo.GongzuoRi).ThenBy(i => i.ShangbanShijian).ToArray();
 
@@ -228,7 +230,11 @@ namespace HR.Tests.Win
             s.KaishiQiantuiShijian = T("19:00"); s.JieshuQiantuiShijian = T("23:00");
             Punch(y, D.AddHours(18)); Punch(y, D.AddHours(21));
             Leave(y, D.AddHours(20), D.AddHours(21));
+            // Without punches there is no overtime.
+            var z = Yg("乙");
+            Shift(z, D, "18:00", "21:00").IsJiaban = true;
             Calc(D, D);
+            Assert.Equal(0m, Items(z)[0].JiabanFenzhong);
             var i = Items(y)[0];
             Assert.True(i.IsJiaban);
             Assert.Equal("平时加班", i.JiabanLeixing.Mingcheng);
@@ -304,13 +310,35 @@ namespace HR.Tests.Win
             s.ZidongQiandao = s.ZidongQiantui = true;
             Calc(D, D);
             Calc(D, D);
-            Func<DateTime[]> auto = () => w.Os().GetObjects<QiankaJilu>(CriteriaOperator.Parse("IsZidongQianka = true")).Select(q => q.QiankaShijian).OrderBy(t => t).ToArray();
-            Assert.Equal(new[] { D.AddHours(8), D.AddHours(17) }, auto());
+            Assert.Equal(new[] { D.AddHours(8), D.AddHours(17) }, AutoPunches());
             Assert.False(Items(y)[0].ShifouYichang);
             s.ShangbanShijian = T("09:00");
             Calc(D, D);
-            Assert.Equal(new[] { D.AddHours(9), D.AddHours(17) }, auto());
+            Assert.Equal(new[] { D.AddHours(9), D.AddHours(17) }, AutoPunches());
             Assert.Equal(0m, Items(y)[0].ChidaoFenzhong);
+        }
+
+        [Fact]
+        public void AnOvernightShiftsAutomaticClockOutIsMadeOnceAndKeptByTheNextDay()
+        {
+            var y = Yg("甲");
+            var s = Shift(y, D, "22:00", "06:00");
+            s.IsKuatian = true;
+            s.KaishiQiandaoShijian = T("21:00"); s.JieshuQiandaoShijian = T("23:00");
+            s.KaishiQiantuiShijian = T("05:00"); s.JieshuQiantuiShijian = T("08:00");
+            s.ZidongQiandao = s.ZidongQiantui = true;
+            Calc(D, D);
+            Calc(D, D);
+            Assert.Equal(new[] { D.AddHours(22), D.AddDays(1).AddHours(6) }, AutoPunches());
+            // The next day's own automatic punches don't take the night's clock-out away.
+            var n = Shift(y, D.AddDays(1));
+            n.ZidongQiandao = n.ZidongQiantui = true;
+            Calc(D, D.AddDays(1));
+            Calc(D, D.AddDays(1));
+            Calc(D.AddDays(1), D.AddDays(1));
+            Assert.Equal(new[] { D.AddHours(22), D.AddDays(1).AddHours(6), D.AddDays(1).AddHours(8), D.AddDays(1).AddHours(17) }, AutoPunches());
+            Assert.Equal(T("06:00"), Items(y)[0].QiantuiShijian);
+            Assert.False(Items(y)[0].ShifouYichang);
         }
 
         [Fact]
@@ -323,11 +351,17 @@ namespace HR.Tests.Win
             s.KaishiQiandaoShijian = T("21:00"); s.JieshuQiandaoShijian = T("23:00");
             s.KaishiQiantuiShijian = T("05:00"); s.JieshuQiantuiShijian = T("08:00");
             Punch(y, D.AddHours(22)); Punch(y, D.AddDays(1).AddHours(5.5));
+            // Absent on a night whose break lies after midnight: the break is left out.
+            var b = Yg("乙");
+            var t = Shift(b, D, "22:00", "06:00");
+            t.IsKuatian = true;
+            t.QijianXiuxiKaishi = T("02:00"); t.QijianXiuxiJieshu = T("03:00");
             Calc(D, D);
             var i = Items(y).Single();
             Assert.Equal(T("05:30"), i.QiantuiShijian);
             Assert.Equal(30m, i.ZaotuiFenzhong);
             Assert.False(i.ShifouYichang);
+            Assert.Equal(7m, Items(b).Single().KuanggongXiaoshi);
         }
 
         [Fact]
