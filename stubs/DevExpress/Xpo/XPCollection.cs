@@ -10,7 +10,7 @@ using DevExpress.Persistent.BaseImpl;
 
 namespace DevExpress.Xpo
 {
-    public enum PersistentCriteriaEvaluationBehavior { BeforeTransaction, InTransaction }
+    public enum PersistentCriteriaEvaluationBehavior { InTransaction }
 
     public partial class XPCollection<T> : IBindingList, IList<T>
     {
