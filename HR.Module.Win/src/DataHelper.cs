@@ -34,19 +34,19 @@ namespace HR.Module.Win
         /// Returns every employee when the two ids match, or the department's own collection
         /// otherwise. Returns null when no department has that key, so callers must check for null.
         /// </summary>
-        public IList<Yuangong> GetYuangongByBumen(Guid bumengId,Guid totalBumenId)
+        public IList<Yuangong> GetYuangongByBumen(Guid bumenId,Guid totalBumenId)
         {
             IList<Yuangong> rt = null;
 
             //获取所有的员工            
-            if (bumengId == totalBumenId)
+            if (bumenId == totalBumenId)
             {
                 // A null criteria means no filter, so every employee is returned.
-                rt = os.GetObjects<Yuangong>((CriteriaOperator)null);
+                rt = os.GetObjects<Yuangong>(null);
             }
             else
             {
-                Bumen bm = os.GetObjectByKey<Bumen>(bumengId);
+                Bumen bm = os.GetObjectByKey<Bumen>(bumenId);
                 if (bm != null)
                 {
                     rt = bm.Yuangongs;

@@ -37,7 +37,7 @@ namespace HR.Module.Win.Controller
         {
             //声明窗口
             xfrm_JisuanKaoqinJieguo f = new xfrm_JisuanKaoqinJieguo();
-            f.xafApplipation = this.Application;//在窗口上引用xafApplication
+            f.xafApplication = this.Application;//在窗口上引用xafApplication
             System.Windows.Forms.DialogResult dialogResult = f.ShowDialog();//显示设数据的窗口
             //声明数据空间
             os = this.Application.CreateObjectSpace();
@@ -579,14 +579,14 @@ KaishiShijian < ? AND JieshuShijian >= ?
             foreach (JisuanKaoqinQianka item in qiankas)
             {
                 //签卡时间 - 工作日
-                TimeSpan jilu = item.QiankaShijian - gongzuori;
+                TimeSpan ts = item.QiankaShijian - gongzuori;
                 // Takes the first punch in list order whose offset from the work day's midnight is
                 // within the clock-in window. The list holds clock-ins by time, then missed-punch
                 // fixes by time, so a clock-in wins over an earlier fix. Zero means none was
                 // found.
-                if (jilu >= banduan.KaishiQiandaoShijian && jilu <= banduan.JieshuQiandaoShijian && timeSpan == TimeSpan.Zero)
+                if (ts >= banduan.KaishiQiandaoShijian && ts <= banduan.JieshuQiandaoShijian && timeSpan == TimeSpan.Zero)
                 {
-                    timeSpan = jilu;
+                    timeSpan = ts;
                     break;
                 }
             }
@@ -643,10 +643,10 @@ KaishiShijian < ? AND JieshuShijian >= ?
             //生成自动签卡记录
             ZidongQianka(date, banduans, yg);
             //当天的签卡记录
-            XPCollection<QiankaJilu> firstQiankaJilu = new XPCollection<QiankaJilu>(os.Session, CriteriaOperator.Parse("Yuangong = ? AND QiankaShijian >= ? AND QiankaShijian < ?", yg, date.Date, date.Date.AddDays(1)), new SortProperty("QiankaShijian", SortingDirection.Ascending));
+            XPCollection<QiankaJilu> qiankaJilu = new XPCollection<QiankaJilu>(os.Session, CriteriaOperator.Parse("Yuangong = ? AND QiankaShijian >= ? AND QiankaShijian < ?", yg, date.Date, date.Date.AddDays(1)), new SortProperty("QiankaShijian", SortingDirection.Ascending));
             // Enumeration loads from os.Session after ZidongQianka has already committed its
             // changes.
-            foreach (QiankaJilu jilu in firstQiankaJilu)
+            foreach (QiankaJilu jilu in qiankaJilu)
             {
                 //卡片记录，添加请求计算卡片对象（员工，打卡时间）
                 qiankas.Add(new JisuanKaoqinQianka(os.Session) { Yuangong = jilu.Yuangong, QiankaShijian = jilu.QiankaShijian });

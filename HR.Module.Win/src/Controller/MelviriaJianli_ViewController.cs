@@ -271,8 +271,7 @@ namespace HR.Module.Win.Controller
             Config config = ObjectSpace.FindObject<Config>(null);
             if (leixing == MelviriaJianliLeixing.YingPin && config != null && config.LatestYingpinJianliTime > DateTime.MinValue)
                 frm.date_FromDate.DateTime = config.LatestYingpinJianliTime;
-            DialogResult dr = frm.ShowDialog();
-            if (dr == DialogResult.OK)
+            if (frm.ShowDialog() == DialogResult.OK)
             {
                 ObjectSpace os = Application.CreateObjectSpace();
 

@@ -47,7 +47,7 @@ namespace HR.Module.Win.EditorEx
             }
 
 
-            ((RepositoryItemButtonEdit)(RepositoryItemComboBox)item).TextEditStyle
+            ((RepositoryItemComboBox)item).TextEditStyle
                = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
         }
         

@@ -13,7 +13,7 @@ namespace HR.Module.Win.Forms
     // The dialog of "计算考勤结果": the dates, and either a department of the tree or employees chosen in the grid.
     public class xfrm_JisuanKaoqinJieguo : XtraForm
     {
-        public XafApplication xafApplipation;
+        public XafApplication xafApplication;
         public readonly Guid totalBumenId = Guid.Empty;
         public DateEdit date_BeginDate;
         public DateEdit date_EndDate;
@@ -33,7 +33,7 @@ namespace HR.Module.Win.Forms
 
         private void xfrm_JisuanKaoqinJieguo_Load(object sender, EventArgs e)
         {
-            os = xafApplipation.CreateObjectSpace();
+            os = xafApplication.CreateObjectSpace();
             TreeListNode top = treeList1.AppendNode(new { Oid = totalBumenId }, null);
             top.Text = "全体人员";
             AppendBumens(top, null);

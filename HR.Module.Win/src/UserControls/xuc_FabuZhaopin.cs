@@ -24,14 +24,14 @@ namespace HR.Module.Win.UserControls
         /// <summary>
         /// 外部indexApp
         /// </summary>
-        private XafApplication ai;
+        private XafApplication application;
         /// <summary>
         /// Set by the host. The control never creates an application itself.
         /// </summary>
         public XafApplication Application
         {
-            get { return ai; }
-            set { ai = value; }
+            get { return application; }
+            set { application = value; }
         }
         private System.ComponentModel.IContainer components = null;
         public xuc_FabuZhaopin()
