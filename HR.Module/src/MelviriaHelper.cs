@@ -29,8 +29,7 @@ namespace HR.Module
         /// </summary>
         public static int Login(string username, string password, ObjectSpace os)
         {
-            int result = CreateUserServiceDal(os).UserLogin(username ?? "",password ?? "");
-            return result;
+            return CreateUserServiceDal(os).UserLogin(username ?? "",password ?? "");
         }
 
         /// <summary>

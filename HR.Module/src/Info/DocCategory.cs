@@ -31,8 +31,7 @@ namespace HR.Module.Info
         {
             if (!String.IsNullOrEmpty(SystemCode))
             {
-                Exception ex = new Exception(Name + "是系统定义类型，不允许删除");
-                throw new UserFriendlyException(ex);
+                throw new UserFriendlyException(new Exception(Name + "是系统定义类型，不允许删除"));
             }
 
             base.OnDeleting();

@@ -599,7 +599,7 @@ namespace HR.Module.Renshi {
         }
 
         [CustomAttribute("Caption", "工龄")]
-        public String Gognling {
+        public String Gongling {
             get {
                 string gongling = "";
                 if (RuzhiRiqi > DateTime.MinValue) {

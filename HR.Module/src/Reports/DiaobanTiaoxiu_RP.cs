@@ -59,7 +59,7 @@ namespace HR.Module.Reports
         {
             // Starts as a null criteria, so with no valid range and no employee the method returns
             // null.
-            CriteriaOperator operator1 = CriteriaOperator.Parse(null);
+            CriteriaOperator criteria = CriteriaOperator.Parse(null);
 
             // 筛选开始日期和结束日期
             if (EndDate >= BeginDate)
@@ -67,7 +67,7 @@ namespace HR.Module.Reports
                 // The upper bound is EndDate plus one day, exclusive, so entries at any time on
                 // EndDate still match. A row matches if either its original or its new date falls
                 // in the range. When EndDate is before BeginDate, no date filter is added at all.
-                operator1 = CriteriaOperator.Parse("((YuanRiqi >= ? && YuanRiqi < ?) OR (XinRiqi >= ? && XinRiqi < ?))",
+                criteria = CriteriaOperator.Parse("((YuanRiqi >= ? && YuanRiqi < ?) OR (XinRiqi >= ? && XinRiqi < ?))",
                 BeginDate, EndDate.AddDays(1),
                 BeginDate, EndDate.AddDays(1));
             }
@@ -75,19 +75,17 @@ namespace HR.Module.Reports
             // 如果员工不为空，则加上员工的条件
             if (Yuangong != null)
             {
-                operator1 = CriteriaOperator.And(operator1, CriteriaOperator.Parse("DiaobanTiaoxiu.Yuangong = ?",
+                criteria = CriteriaOperator.And(criteria, CriteriaOperator.Parse("DiaobanTiaoxiu.Yuangong = ?",
                 Yuangong));
             }
 
-            return operator1;
+            return criteria;
         }
 
         public override SortingCollection GetSorting()
         {
             // No sort order is applied here.
-            SortingCollection sortings = new SortingCollection();
-
-            return sortings;
+            return new SortingCollection();
         }
     }
 }

@@ -58,7 +58,7 @@ namespace HR.Module.Reports
 		
         public override CriteriaOperator GetCriteria()
         {
-            CriteriaOperator operator1 = CriteriaOperator.Parse("IsJiaban = true");
+            CriteriaOperator criteria = CriteriaOperator.Parse("IsJiaban = true");
             // When EndDate is earlier than BeginDate, no date filter is added and all dates are
             // included.
             if (EndDate >= BeginDate)
@@ -66,13 +66,13 @@ namespace HR.Module.Reports
                 // The upper bound is the day after EndDate and is exclusive, so work days on
                 // EndDate that carry a time of day still match. For example, EndDate 31 Mar gives
                 // < 1 Apr 00:00.
-                operator1 = CriteriaOperator.And(operator1, CriteriaOperator.Parse("KaoqinJieguo.GongzuoRi >= ? && KaoqinJieguo.GongzuoRi < ?", BeginDate,EndDate.AddDays(1)));
+                criteria = CriteriaOperator.And(criteria, CriteriaOperator.Parse("KaoqinJieguo.GongzuoRi >= ? && KaoqinJieguo.GongzuoRi < ?", BeginDate,EndDate.AddDays(1)));
             }
             if (Yuangong != null)
             {
-                operator1 = CriteriaOperator.And(operator1, CriteriaOperator.Parse("KaoqinJieguo.Yuangong = ?", Yuangong));
+                criteria = CriteriaOperator.And(criteria, CriteriaOperator.Parse("KaoqinJieguo.Yuangong = ?", Yuangong));
             }
-            return operator1;
+            return criteria;
         }
 
         /// <summary>
@@ -80,9 +80,7 @@ namespace HR.Module.Reports
         /// </summary>
         public override SortingCollection GetSorting()
         {
-            SortingCollection sortProperties = new SortingCollection();
-            
-            return sortProperties;
+            return new SortingCollection();
         }
     }
 }

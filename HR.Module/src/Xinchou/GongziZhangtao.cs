@@ -80,7 +80,7 @@ namespace HR.Module.Xinchou
                     // Builds "not oid in ('{id1}','{id2}')", which excludes every employee that
                     // already has an account. With no accounts there is no list, and every
                     // employee is offered.
-                    string noids = GetNoGongziZhangtaoYuangongIds(Session);
+                    string noids = GetGongziZhangtaoYuangongIds(Session);
                     return new XPCollection<Yuangong>(Session, noids == "" ? null : CriteriaOperator.Parse("not oid in (" + noids + ")"));
                 }
                 else
@@ -92,7 +92,7 @@ namespace HR.Module.Xinchou
         /// and joined by commas. Returns "" when there are no accounts. Example: Oids A and B give
         /// '{A}','{B}'.
         /// </summary>
-        public static string GetNoGongziZhangtaoYuangongIds(Session Session)
+        public static string GetGongziZhangtaoYuangongIds(Session Session)
         {
             XPCollection<GongziZhangtao> gongzizhangtaoXPC = new XPCollection<GongziZhangtao>(Session);
             System.Text.StringBuilder sbYuangongids = new System.Text.StringBuilder();

@@ -130,7 +130,7 @@ namespace HR.Tests.Module
         {
             var os = Start();
             var y = os.CreateObject<Yuangong>();
-            Assert.Equal("", y.Gognling);
+            Assert.Equal("", y.Gongling);
             Assert.False(y.IsLizhi);
             Assert.True(y.IsWeiQianHetong);
             Assert.False(y.IsCanbao);
@@ -139,7 +139,7 @@ namespace HR.Tests.Module
             y.LizhiRiqi = DateTime.Now;
             y.HetongZhongzhi = DateTime.Now.AddYears(1);
             y.CanbaoYuangongMX.Add(os.CreateObject<CanbaoYuangong>());
-            Assert.Equal("2年3月", y.Gognling);
+            Assert.Equal("2年3月", y.Gongling);
             Assert.True(y.IsLizhi);
             Assert.False(y.IsWeiQianHetong);
             Assert.True(y.IsCanbao);
