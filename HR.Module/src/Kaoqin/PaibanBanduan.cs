@@ -169,7 +169,7 @@ namespace HR.Module.Kaoqin
                     // sets the ratio to 1.5. Null sets it to 0; the same type again keeps it.
                     if (value != this.JiabanLeixing && value != null)
                     {
-                        SetPropertyValue<decimal>("JiabanGongshibi", (decimal)value.Gongshibi);
+                        SetPropertyValue<decimal>("JiabanGongshibi", value.Gongshibi);
                     }
                     else if (value == null)
                     {
@@ -181,8 +181,8 @@ namespace HR.Module.Kaoqin
         }
 
         /// <summary>
-        /// Can be edited by hand after a type is chosen, but is overwritten the next time
-        /// JiabanLeixing is set outside loading.
+        /// Can be edited by hand after a type is chosen, but is overwritten when another type, or
+        /// none, is set outside loading.
         /// </summary>
         [CustomAttribute("Caption", "加班工时比")]
         [CustomAttribute("DisplayFormat", "{0:g0}")]

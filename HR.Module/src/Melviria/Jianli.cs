@@ -251,8 +251,7 @@ namespace HR.Module.Melviria
                     YingpingJiluliMX.Sorting = new SortingCollection(new SortProperty("GenzongRiqi", DevExpress.Xpo.DB.SortingDirection.Descending));
                     // Because of the descending sort above, index 0 is the record with the latest
                     // GenzongRiqi.
-                    YingpingJilu dl = YingpingJiluliMX[0];
-                    return dl;
+                    return YingpingJiluliMX[0];
                 }
                 else
                     return null;
@@ -322,14 +321,14 @@ namespace HR.Module.Melviria
             string error = "";
 
             // 1、俊才网简历
-            int jianliKuNO = -1;
+            int melviriaJianliNO = -1;
             if (!string.IsNullOrEmpty(jl.MelviriaJianliNO))
             {
-                if (int.TryParse(jl.MelviriaJianliNO ?? "", out jianliKuNO))
+                if (int.TryParse(jl.MelviriaJianliNO ?? "", out melviriaJianliNO))
                 {
                     // A number that does not parse, or is zero or below, makes the method return
                     // an empty string without creating anything.
-                    if (jianliKuNO > 0)
+                    if (melviriaJianliNO > 0)
                     {
                         error = Yuangong.ImportYuangong(objectSpace, Convert.ToInt32(jl.MelviriaJianliNO), jianliKu);                        
                     }

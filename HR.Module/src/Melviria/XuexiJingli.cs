@@ -132,18 +132,14 @@ namespace HR.Module.Melviria
 
             // Xueli is matched on Name exactly. An unknown name creates a new Xueli, so spelling
             // variants become separate records.
-            DevExpress.ExpressApp.ObjectSpace sp = os;
-            string criteria = "Name = ?";
-            Xueli obj1;
-            object[] parameters = new object[] { xueli };
-            obj1 = sp.FindObject<Xueli>(DevExpress.Data.Filtering.CriteriaOperator.Parse(criteria, parameters));
-            if (obj1 == null)
+            Xueli xl = os.FindObject<Xueli>(DevExpress.Data.Filtering.CriteriaOperator.Parse("Name = ?", xueli));
+            if (xl == null)
             {
-                obj1 = os.CreateObject<Xueli>();
-                obj1.Name = xueli;
-                obj1.Save();
+                xl = os.CreateObject<Xueli>();
+                xl.Name = xueli;
+                xl.Save();
             }
-            obj.Xueli = obj1;
+            obj.Xueli = xl;
             obj.Miaoshu = miaoshu;
             obj.Save();
             // Because each row commits here, an exception on a later row leaves the earlier rows
