@@ -206,7 +206,7 @@ SELECT QiankaShijian FROM QiankaJilu WHERE Yuangong = @Yuangong AND QiankaShijia
                 DBType type = GetDBType(connectionString);
 
 
-                string hotNO = GetQingjiaNO();
+                string qingjiaNO = GetQingjiaNO();
                 DataTable leixingDataTable = GetQingjiaLeixing();
                 DataRow[] leixingRows = leixingDataTable.Select("Oid = '" + qingjiaLeixingId + "'");
                 decimal gongshibi = Convert.ToDecimal(leixingRows[0]["Gongshibi"] + "");
@@ -223,7 +223,7 @@ SELECT QiankaShijian FROM QiankaJilu WHERE Yuangong = @Yuangong AND QiankaShijia
                             OleDbParameter oledbParameter;
                             oledbParameter = new OleDbParameter("@Oid", OleDbType.Guid); oledbParameter.Value = Guid.NewGuid(); cmd.Parameters.Add(oledbParameter);
                             oledbParameter = new OleDbParameter("@Yuangong", OleDbType.Guid); oledbParameter.Value = LoginId; cmd.Parameters.Add(oledbParameter);
-                            oledbParameter = new OleDbParameter("@NO", OleDbType.VarWChar); oledbParameter.Value = hotNO ?? ""; cmd.Parameters.Add(oledbParameter);
+                            oledbParameter = new OleDbParameter("@NO", OleDbType.VarWChar); oledbParameter.Value = qingjiaNO ?? ""; cmd.Parameters.Add(oledbParameter);
                             oledbParameter = new OleDbParameter("@Leixing", OleDbType.Guid); oledbParameter.Value = qingjiaLeixingId; cmd.Parameters.Add(oledbParameter);
                             oledbParameter = new OleDbParameter("@KaishiShijian", OleDbType.Date); oledbParameter.Value = beginDate; cmd.Parameters.Add(oledbParameter);
                             oledbParameter = new OleDbParameter("@JieshuShijian", OleDbType.Date); oledbParameter.Value = endDate; cmd.Parameters.Add(oledbParameter);
@@ -247,7 +247,7 @@ SELECT QiankaShijian FROM QiankaJilu WHERE Yuangong = @Yuangong AND QiankaShijia
                             SqlParameter mssqlParameter;
                             mssqlParameter = new SqlParameter("@Oid", SqlDbType.UniqueIdentifier); mssqlParameter.Value = Guid.NewGuid(); cmd.Parameters.Add(mssqlParameter);
                             mssqlParameter = new SqlParameter("@Yuangong", SqlDbType.UniqueIdentifier); mssqlParameter.Value = LoginId; cmd.Parameters.Add(mssqlParameter);
-                            mssqlParameter = new SqlParameter("@NO", SqlDbType.NVarChar); mssqlParameter.Value = hotNO ?? ""; cmd.Parameters.Add(mssqlParameter);
+                            mssqlParameter = new SqlParameter("@NO", SqlDbType.NVarChar); mssqlParameter.Value = qingjiaNO ?? ""; cmd.Parameters.Add(mssqlParameter);
                             mssqlParameter = new SqlParameter("@Leixing", SqlDbType.UniqueIdentifier); mssqlParameter.Value = qingjiaLeixingId; cmd.Parameters.Add(mssqlParameter);
                             mssqlParameter = new SqlParameter("@KaishiShijian", SqlDbType.DateTime); mssqlParameter.Value = beginDate; cmd.Parameters.Add(mssqlParameter);
                             mssqlParameter = new SqlParameter("@JieshuShijian", SqlDbType.DateTime); mssqlParameter.Value = endDate; cmd.Parameters.Add(mssqlParameter);
@@ -635,13 +635,13 @@ WHERE Q.Shenheren IS NULL AND Y.Bumen in ({0}) AND Q.GCRecord is null AND Y.Oid 
 
         public static bool HasQingjiaShenheQuan(Guid yuangongOid)
         {
-            bool hasSheheQuan = false;
+            bool hasShenheQuan = false;
             DataTable dataTable = GetYuangongById(yuangongOid);
             if (!(dataTable == null || dataTable.Rows.Count <= 0))
             {
-                hasSheheQuan = (bool)dataTable.Rows[0]["QingjiaShenheQuan"];
+                hasShenheQuan = (bool)dataTable.Rows[0]["QingjiaShenheQuan"];
             }
-            return hasSheheQuan;
+            return hasShenheQuan;
         }
 
         public static DataTable GetYuangongById(Guid yuangongOid)
@@ -856,16 +856,15 @@ SELECT Max([NO]) FROM Qingjia WHERE [NO] LIKE '" + likeStr + "'";
 
         public static string GetComputerName()
         {
-            string hostName = Dns.GetHostName();
-            return hostName;
+            return Dns.GetHostName();
         }
 
         public static string GetIpAddress()
         {
             IPHostEntry ipe = Dns.GetHostEntry(Dns.GetHostName());
-            IPAddress[] ipArrary = ipe.AddressList;
+            IPAddress[] ipArray = ipe.AddressList;
             string ip = "获取IP错误";
-            foreach (IPAddress a in ipArrary)
+            foreach (IPAddress a in ipArray)
             {
                 if (a.AddressFamily == AddressFamily.InterNetwork)
                 {
