@@ -32,19 +32,19 @@ namespace DevExpress.Data.Filtering
 
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         static bool True(object v) => v is bool b && b;
-        static object N(object v) => v is DateTime d && d == DateTime.MinValue ? null : v is Enum ? Convert.ToInt64(v) : v;
-        static string S(object v) => Convert.ToString(v, Inv) ?? "";
+        static object Normalize(object v) => v is DateTime d && d == DateTime.MinValue ? null : v is Enum ? Convert.ToInt64(v) : v;
+        static string Text(object v) => Convert.ToString(v, Inv) ?? "";
         static bool Num(object v) => v != null && Type.GetTypeCode(v.GetType()) >= TypeCode.SByte && Type.GetTypeCode(v.GetType()) <= TypeCode.Decimal;
-        static Guid G(object v) => v is Guid g ? g : Guid.TryParse(S(v), out g) ? g : Guid.Empty;
+        static Guid ToGuid(object v) => v is Guid g ? g : Guid.TryParse(Text(v), out g) ? g : Guid.Empty;
         static object Key(object v) => v is BaseObject o && o.Oid != Guid.Empty ? o.Oid : v;
 
         internal static int Cmp(object a, object b)
         {
-            a = Key(N(a)); b = Key(N(b));
+            a = Key(Normalize(a)); b = Key(Normalize(b));
             if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
             if (a is BaseObject || b is BaseObject) return ReferenceEquals(a, b) ? 0 : a.GetHashCode().CompareTo(b.GetHashCode()) | 1;
-            if (a is Guid || b is Guid) return G(a).CompareTo(G(b));
-            if (a is string || b is string) return string.CompareOrdinal(S(a), S(b));
+            if (a is Guid || b is Guid) return ToGuid(a).CompareTo(ToGuid(b));
+            if (a is string || b is string) return string.CompareOrdinal(Text(a), Text(b));
             if (Num(a) && Num(b)) return Convert.ToDecimal(a).CompareTo(Convert.ToDecimal(b));
             return System.Collections.Comparer.Default.Compare(a, b);
         }
@@ -61,26 +61,26 @@ namespace DevExpress.Data.Filtering
                 case "AND": return True(A(0)) && True(A(1));
                 case "OR": return True(A(0)) || True(A(1));
                 case "NOT": return !True(A(0));
-                case "ISNULL": return N(A(0)) == null;
+                case "ISNULL": return Normalize(A(0)) == null;
                 case "IN": { var x = A(0); return args.Skip(1).Any(a => Eq(x, a.Evaluate(obj))); }
                 case "LIKE":
                     {
                         var s = A(0); var p = A(1);
-                        return s != null && p != null && Regex.IsMatch(S(s), "^" + Regex.Escape(S(p)).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                        return s != null && p != null && Regex.IsMatch(Text(s), "^" + Regex.Escape(Text(p)).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     }
                 case "=": return Eq(A(0), A(1));
                 case "!=": return !Eq(A(0), A(1));
                 case "<": case ">": case "<=": case ">=":
                     {
                         object a = A(0), b = A(1);
-                        if (N(a) == null || N(b) == null) return false;
+                        if (Normalize(a) == null || Normalize(b) == null) return false;
                         int c = Cmp(a, b);
                         return op == "<" ? c < 0 : op == ">" ? c > 0 : op == "<=" ? c <= 0 : c >= 0;
                     }
                 case "+": case "-":
                     {
                         object a = A(0), b = A(1);
-                        if (op == "+" && (a is string || b is string)) return S(a) + S(b);
+                        if (op == "+" && (a is string || b is string)) return Text(a) + Text(b);
                         if (a == null || b == null) return null;
                         return op == "+" ? Convert.ToDecimal(a) + Convert.ToDecimal(b) : Convert.ToDecimal(a) - Convert.ToDecimal(b);
                     }
@@ -88,10 +88,10 @@ namespace DevExpress.Data.Filtering
                 case "fn":
                     switch (((string)val).ToLowerInvariant())
                     {
-                        case "isnull": return args.Length == 1 ? N(A(0)) == null : N(A(0)) ?? A(1);
+                        case "isnull": return args.Length == 1 ? Normalize(A(0)) == null : Normalize(A(0)) ?? A(1);
                         case "today": return DateTime.Today;
                         case "now": return DateTime.Now;
-                        case "getdate": return N(A(0)) is DateTime d ? d.Date : (object)null;
+                        case "getdate": return Normalize(A(0)) is DateTime d ? d.Date : (object)null;
                     }
                     throw new NotSupportedException("Function " + val);
                 case "agg": return EvaluateOver(((IEnumerable)A(0) ?? new object[0]).Cast<object>());
@@ -101,7 +101,7 @@ namespace DevExpress.Data.Filtering
 
         static bool Eq(object a, object b)
         {
-            a = N(a); b = N(b);
+            a = Normalize(a); b = Normalize(b);
             return a == null || b == null ? a == null && b == null : Cmp(a, b) == 0;
         }
 
@@ -111,7 +111,7 @@ namespace DevExpress.Data.Filtering
             var f = ((string)val).ToLowerInvariant();
             if (f == "count") return objs.Count();
             if (f == "exists") return objs.Any();
-            var vs = objs.Select(o => args[1].Evaluate(o)).Where(v => N(v) != null).ToList();
+            var vs = objs.Select(o => args[1].Evaluate(o)).Where(v => Normalize(v) != null).ToList();
             switch (f)
             {
                 case "max": return vs.Count == 0 ? null : vs.OrderBy(v => v, Comparer).Last();
@@ -167,7 +167,7 @@ namespace DevExpress.Data.Filtering
                 {
                     i = text.IndexOf(']', i) + 1;
                     if (i == 0) throw Err(text);
-                    toks.Add(i == st + 2 ? ('s', (object)"[]") : ('p', text.Substring(st + 1, i - st - 2)));
+                    toks.Add(i == st + 2 ? ('s', "[]") : ('p', text.Substring(st + 1, i - st - 2)));
                 }
                 else if (char.IsLetter(c) || c == '_')
                 {

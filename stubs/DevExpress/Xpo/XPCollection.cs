@@ -60,7 +60,7 @@ namespace DevExpress.Xpo
 
         List<T> Sorted(IEnumerable<object> src) => (sorting == null ? src.Cast<T>() : sorting.Sort(src.Cast<T>())).ToList();
 
-        List<T> L
+        List<T> Items
         {
             get
             {
@@ -81,35 +81,35 @@ namespace DevExpress.Xpo
             }
         }
 
-        public int Count => L.Count;
-        public T this[int index] { get => L[index]; set => throw new NotSupportedException(); }
+        public int Count => Items.Count;
+        public T this[int index] { get => Items[index]; set => throw new NotSupportedException(); }
 
         public void Add(T item)
         {
             if (link != null) link.SetValue(item, owner);
-            else if (!L.Contains(item)) { list.Add(item); if (sorting != null) Resort(); }
+            else if (!Items.Contains(item)) { list.Add(item); if (sorting != null) Resort(); }
             ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         public bool Remove(T item)
         {
-            if (!L.Contains(item)) return false;
+            if (!Items.Contains(item)) return false;
             if (link != null) link.SetValue(item, null); else list.Remove(item);
             ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
             return true;
         }
 
-        public IEnumerator<T> GetEnumerator() => L.ToList().GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => Items.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        public int IndexOf(T item) => L.IndexOf(item);
-        public bool Contains(T item) => L.Contains(item);
-        public void CopyTo(T[] array, int index) => L.CopyTo(array, index);
-        public void Clear() { foreach (var x in L.ToList()) Remove(x); }
-        public void RemoveAt(int index) => Remove(L[index]);
+        public int IndexOf(T item) => Items.IndexOf(item);
+        public bool Contains(T item) => Items.Contains(item);
+        public void CopyTo(T[] array, int index) => Items.CopyTo(array, index);
+        public void Clear() { foreach (var x in Items.ToList()) Remove(x); }
+        public void RemoveAt(int index) => Remove(Items[index]);
         void IList<T>.Insert(int index, T item) => Add(item);
         bool ICollection<T>.IsReadOnly => false;
 
-        object IList.this[int index] { get => L[index]; set => throw new NotSupportedException(); }
+        object IList.this[int index] { get => Items[index]; set => throw new NotSupportedException(); }
         int IList.Add(object value) { Add((T)value); return IndexOf((T)value); }
         bool IList.Contains(object value) => value is T t && Contains(t);
         int IList.IndexOf(object value) => value is T t ? IndexOf(t) : -1;
@@ -117,7 +117,7 @@ namespace DevExpress.Xpo
         void IList.Remove(object value) { if (value is T t) Remove(t); }
         bool IList.IsReadOnly => false;
         bool IList.IsFixedSize => false;
-        void ICollection.CopyTo(Array array, int index) => ((ICollection)L).CopyTo(array, index);
+        void ICollection.CopyTo(Array array, int index) => ((ICollection)Items).CopyTo(array, index);
         bool ICollection.IsSynchronized => false;
         object ICollection.SyncRoot => this;
 

@@ -93,15 +93,15 @@ namespace DevExpress.ExpressApp.Editors
     internal class PlainPropertyEditor : PropertyEditor
     {
         internal PlainPropertyEditor(Type objectType, DictionaryNode info) : base(objectType, info) { }
-        Type T => Member.PropertyType;
+        Type PropertyType => Member.PropertyType;
         protected override object CreateControlCore()
         {
-            if (T == typeof(bool)) return new CheckBox();
-            if (T == typeof(DateTime)) return new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Custom, CustomFormat = Member.Name.EndsWith("Shijian") ? "yyyy-MM-dd HH:mm" : "yyyy-MM-dd" };
-            if (T.IsEnum) { var c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }; c.Items.AddRange(Enum.GetValues(T).Cast<object>().ToArray()); return c; }
-            if (T == typeof(Image)) return new PictureBox { SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle, Height = 120 };
-            if (typeof(FileData).IsAssignableFrom(T)) return new Button { TextAlign = ContentAlignment.MiddleLeft };
-            if (typeof(BaseObject).IsAssignableFrom(T))
+            if (PropertyType == typeof(bool)) return new CheckBox();
+            if (PropertyType == typeof(DateTime)) return new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Custom, CustomFormat = Member.Name.EndsWith("Shijian") ? "yyyy-MM-dd HH:mm" : "yyyy-MM-dd" };
+            if (PropertyType.IsEnum) { var c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }; c.Items.AddRange(Enum.GetValues(PropertyType).Cast<object>().ToArray()); return c; }
+            if (PropertyType == typeof(Image)) return new PictureBox { SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle, Height = 120 };
+            if (typeof(FileData).IsAssignableFrom(PropertyType)) return new Button { TextAlign = ContentAlignment.MiddleLeft };
+            if (typeof(BaseObject).IsAssignableFrom(PropertyType))
             {
                 var c = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
                 c.DropDown += (s, e) => FillChoices(c);
@@ -124,7 +124,7 @@ namespace DevExpress.ExpressApp.Editors
             var cur = c.SelectedItem as Choice;
             var ds = ((DataSourcePropertyAttribute)Attribute.GetCustomAttribute(Member, typeof(DataSourcePropertyAttribute)))?.DataSourceProperty;
             var crit = ((DataSourceCriteriaAttribute)Attribute.GetCustomAttribute(Member, typeof(DataSourceCriteriaAttribute)))?.DataSourceCriteria;
-            var items = (ds != null ? (IEnumerable)CurrentObject.GetType().GetProperty(ds).GetValue(CurrentObject, null) : View.ObjectSpace.GetObjects(T, CriteriaOperator.Parse(crit))) ?? new object[0];
+            var items = (ds != null ? (IEnumerable)CurrentObject.GetType().GetProperty(ds).GetValue(CurrentObject, null) : View.ObjectSpace.GetObjects(PropertyType, CriteriaOperator.Parse(crit))) ?? new object[0];
             c.Items.Clear();
             c.Items.Add(new Choice(null));
             foreach (var o in items) c.Items.Add(new Choice(o));
@@ -143,7 +143,7 @@ namespace DevExpress.ExpressApp.Editors
             using (var d = new OpenFileDialog())
                 if (d.ShowDialog() == DialogResult.OK)
                 {
-                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(T); Write(f); }
+                    if (f == null) { f = (FileData)View.ObjectSpace.CreateObject(PropertyType); Write(f); }
                     f.FileName = Path.GetFileName(d.FileName);
                     f.Content = File.ReadAllBytes(d.FileName);
                     ReadValue();
@@ -171,7 +171,7 @@ namespace DevExpress.ExpressApp.Editors
                     case CheckBox b: b.Checked = value is true; break;
                     case DateTimePicker d: d.Checked = value is DateTime t && t != DateTime.MinValue; if (d.Checked) d.Value = (DateTime)value; break;
                     case PictureBox p: p.Image = value as Image; break;
-                    case ComboBox c when T.IsEnum: c.SelectedItem = value; break;
+                    case ComboBox c when PropertyType.IsEnum: c.SelectedItem = value; break;
                     case ComboBox c:
                         if (!c.Items.Cast<Choice>().Any(i => i.Value == value)) { c.Items.Clear(); c.Items.Add(new Choice(value)); }
                         c.SelectedItem = c.Items.Cast<Choice>().First(i => i.Value == value); break;
@@ -186,22 +186,22 @@ namespace DevExpress.ExpressApp.Editors
     {
         internal ListPropertyEditor(Type objectType, DictionaryNode info) : base(objectType, info) { }
         DataGridView grid;
-        Type Item => Member.PropertyType.IsGenericType ? Member.PropertyType.GetGenericArguments()[0] : typeof(object);
+        Type ItemType => Member.PropertyType.IsGenericType ? Member.PropertyType.GetGenericArguments()[0] : typeof(object);
         protected override object CreateControlCore()
         {
             var p = new Panel { Height = 160 };
-            grid = Grid.Make(Item);
+            grid = Grid.Make(ItemType);
             grid.Dock = DockStyle.Fill;
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) View.Frame?.Navigate(View.Application.CreateDetailView(View.ObjectSpace, grid.Rows[e.RowIndex].Tag)); };
             var bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 28 };
-            if (Captions.Creatable(Item)) bar.Controls.Add(Button("新建", () => { var o = View.ObjectSpace.CreateObject(Item); ((IList)PropertyValue).Add(o); View.Frame?.Navigate(View.Application.CreateDetailView(View.ObjectSpace, o)); }));
+            if (Captions.Creatable(ItemType)) bar.Controls.Add(Button("新建", () => { var o = View.ObjectSpace.CreateObject(ItemType); ((IList)PropertyValue).Add(o); View.Frame?.Navigate(View.Application.CreateDetailView(View.ObjectSpace, o)); }));
             bar.Controls.Add(Button("删除", () => { foreach (DataGridViewRow r in grid.SelectedRows) { ((IList)PropertyValue).Remove(r.Tag); View.ObjectSpace.Delete(r.Tag); } ReadValue(); }));
             p.Controls.Add(grid);
             p.Controls.Add(bar);
             return p;
         }
         static Button Button(string text, Action a) { var b = new Button { Text = text, AutoSize = true }; b.Click += (s, e) => a(); return b; }
-        internal override object ControlValue { get => PropertyValue; set => Grid.Fill(grid, Item, value as IEnumerable); }
+        internal override object ControlValue { get => PropertyValue; set => Grid.Fill(grid, ItemType, value as IEnumerable); }
     }
 }
 
